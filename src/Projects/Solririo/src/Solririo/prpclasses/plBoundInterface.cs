@@ -1,0 +1,25 @@
+using System.IO;
+using UruPrpUtils;
+
+namespace Solririo.PRPExplorer.PRPClasses
+{
+	public sealed class plBoundInterface:plObjInterface
+	{
+		public plBoundInterface()
+		{
+		}
+		
+		public plBoundInterface(IndexEntry idx, BinaryReader reader):
+			base(idx, reader)
+		{
+			Parse();
+		}
+
+		protected override BinaryReader Parse()
+		{
+			base.Parse();
+			return null;
+		}
+
+	}
+}

@@ -1,0 +1,30 @@
+using System.IO;
+using UruPrpUtils;
+
+namespace Solririo.PRPExplorer.PRPClasses
+{
+    public abstract class plObjInterface : plSynchedObject
+    {
+        public hsBitVector_old BitVect;
+        public UruObjectRef SceneObject = new UruObjectRef();
+
+        public plObjInterface()
+        {
+        }
+
+        public plObjInterface(IndexEntry idx, BinaryReader reader)
+            : base(idx, reader)
+        {
+        }
+
+        protected override BinaryReader Parse()
+        {
+            BinaryReader r = base.Parse();
+
+            SceneObject.ReadIn(r);
+            BitVect = new hsBitVector_old(r);
+
+            return r;
+        }
+    }
+}
