@@ -2,7 +2,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using UruPrpUtils;
+using static Solririo.UruPrpUtils;
 
 namespace Solririo.PRPExplorer
 {

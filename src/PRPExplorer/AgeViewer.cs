@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 using Solririo.PRPExplorer.PRPClasses;
-using UruPrpUtils;
+using static Solririo.UruPrpUtils;
 using System.IO;
 
 namespace Solririo.PRPExplorer

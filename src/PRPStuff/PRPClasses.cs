@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Windows.Forms;
-using UruPrpUtils;
+using static Solririo.UruPrpUtils;
 using Solririo.PRPExplorer.PRPClasses;
 
 namespace Solririo.PRPExplorer.PRPClasses

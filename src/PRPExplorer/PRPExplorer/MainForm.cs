@@ -9,7 +9,7 @@ namespace Solririo.PRPExplorer
     using System.Windows.Forms;
     using Microsoft.Win32;
     using Solririo.PRPExplorer.PRPClasses;
-    using static Solririo.PRPExplorer.UruPrpUtils;
+    using static Solririo.UruPrpUtils;
 
     /// <summary>
     /// Summary description for MainForm.

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using Solririo.PRPExplorer.PRPClasses;
 using Solririo.PRPExplorer.Controls;
-using UruPrpUtils;
+using static Solririo.UruPrpUtils;
 using System.Collections.Generic;
 using Solririo.PRPExplorer.Forms.SyntaxEditor;
 

@@ -1,6 +1,6 @@
 using System.IO;
 using System.Windows.Forms;
-using UruPrpUtils;
+using static Solririo.UruPrpUtils;
 
 namespace Solririo.PRPExplorer.PRPClasses
 {

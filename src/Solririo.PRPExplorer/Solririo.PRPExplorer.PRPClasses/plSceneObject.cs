@@ -1,6 +1,6 @@
 using System.Runtime;
 using System.IO;
-using UruPrpUtils;
+using static Solririo.UruPrpUtils;
 
 namespace Solririo.PRPExplorer.PRPClasses
 {

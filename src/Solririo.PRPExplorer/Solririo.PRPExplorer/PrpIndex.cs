@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Specialized;
 using System.IO;
 using System.Windows.Forms;
-using UruPrpUtils;
+using static Solririo.UruPrpUtils;
 
 namespace Solririo.PRPExplorer
 {
@@ -237,7 +237,7 @@ namespace Solririo.PRPExplorer
 					i = ~i-1;
 				Corridor = (ObjectBoundary)Boundaries[i];
 				Next = (ObjectBoundary)Boundaries[i+1];
-				if (UO.Size <= (Next.Offset - Corridor.Offset) + Next.Size + Corridor.Size)
+				if (UO.Size <= (Next.Offset - Corridor.Offset) + Next.Size)
 				{
 					uint SizeDiff = idx.Size - UO.Size + Corridor.Size;
 					Next.Size += SizeDiff;
@@ -249,7 +249,7 @@ namespace Solririo.PRPExplorer
 					
 				}
 				Corridor.NextObject = Next.NextObject;
-				Corridor.Size += Next.Offset - Corridor.Offset + Next.Size;
+				Corridor.Size = Next.Offset - Corridor.Offset + Next.Size;
 				Boundaries.RemoveAt(i+1);
 				idx.Size = UO.Size;
 			}
@@ -259,6 +259,7 @@ namespace Solririo.PRPExplorer
 				idx.uod = UO.ObjectDesc;
 				idx.Size = UO.Size;
 				Objs.Add(UO.ObjectDesc.ObjectName.Text, idx);
+				m_ObjectCount++;
 			}
 			Boundaries.Sort(SizeComp);
 			i = Boundaries.BinarySearch(idx, SizeComp);
@@ -295,7 +296,7 @@ namespace Solririo.PRPExplorer
 			Next.NextObject = Corridor.NextObject;
 			Corridor.NextObject = idx;
 			
-			Boundaries.Insert(i + 1, Next);
+			Boundaries.Insert(Boundaries.BinarySearch(Corridor, OffsetComp) + 1, Next);
 			return idx;
 		}
 

@@ -1,9 +1,8 @@
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Solririo.PRPExplorer.Tools;
 using Solririo.PRPExplorer.PRPClasses;
-using UruPrpUtils;
+using static Solririo.UruPrpUtils;
 
 namespace Solririo.PRPExplorer
 {

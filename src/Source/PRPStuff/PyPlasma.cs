@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
-using UruPrpUtils;
+using static Solririo.UruPrpUtils;
 using System.IO.Compression;
 
 namespace Solririo.PRPExplorer.PRPClasses

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
-using UruPrpUtils;
+using static Solririo.UruPrpUtils;
 using Solririo.PRPExplorer.PRPClasses;
 
 namespace Solririo.PRPExplorer

@@ -5,7 +5,6 @@ using System.IO;
 using System.IO.Compression;
 using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
-using NS = Solririo.PRPExplorer.PRPContent;
 using Solririo.PRPExplorer.PRPClasses;
 
 namespace Solririo.PRPExplorer.PRPClasses
@@ -456,6 +455,14 @@ namespace Solririo.PRPExplorer.PRPClasses
             for(int i = 0; i < Count; i++)
             {
                 Data[i] = reader.ReadInt32();
+            }
+        }
+        public void Write(System.IO.BinaryWriter writer)
+        {
+            writer.Write(Count);
+            for(int i = 0; i < Count; i++)
+            {
+                writer.Write(Data[i]);
             }
         }
     }

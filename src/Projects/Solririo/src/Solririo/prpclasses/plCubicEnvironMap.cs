@@ -1,6 +1,5 @@
 using System.IO;
 using System.Windows.Forms;
-using Solririo.PRPExplorer.PRPClasses.TreeNodes;
 
 using Microsoft.DirectX.Direct3D;
 

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-using UruPrpUtils;
+using static Solririo.UruPrpUtils;
 using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 

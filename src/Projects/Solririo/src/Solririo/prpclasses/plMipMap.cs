@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 
-using Solririo.PRPExplorer.PRPClasses.TreeNodes;
 
 using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;

@@ -1,5 +1,5 @@
 using System.IO;
-using UruPrpUtils;
+using static Solririo.UruPrpUtils;
 
 namespace Solririo.PRPExplorer.PRPClasses
 {
@@ -25,6 +25,13 @@ namespace Solririo.PRPExplorer.PRPClasses
             BitVect = new hsBitVector_old(r);
 
             return r;
+        }
+
+        public override void Create(BinaryWriter writer)
+        {
+            base.Create(writer);
+            SceneObject.Write(writer);
+            BitVect.Write(writer);
         }
     }
 }

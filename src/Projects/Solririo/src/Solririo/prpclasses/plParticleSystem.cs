@@ -1,5 +1,5 @@
 using System.IO;
-using UruPrpUtils;
+using static Solririo.UruPrpUtils;
 
 namespace Solririo.PRPExplorer.PRPClasses
 {

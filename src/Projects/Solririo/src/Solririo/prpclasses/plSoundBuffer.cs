@@ -1,7 +1,6 @@
 using System;
 using System.IO;
-using Solririo.PRPExplorer.PRPClasses.TreeNodes;
-using UruPrpUtils;
+using static Solririo.UruPrpUtils;
 
 namespace Solririo.PRPExplorer.PRPClasses
 {

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Microsoft.DirectX;
 
-using UruPrpUtils;
+using static Solririo.UruPrpUtils;
 
 namespace Solririo.PRPExplorer.PRPClasses
 {

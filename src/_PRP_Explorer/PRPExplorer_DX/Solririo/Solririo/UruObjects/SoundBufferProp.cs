@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using Microsoft.DirectX.Direct3D;
 
-using UruPrpUtils;
+using static Solririo.UruPrpUtils;
 using Solririo.PRPExplorer.PRPClasses;
 using Solririo.PRPExplorer;
 
