@@ -12,7 +12,7 @@ namespace Solririo
         /// <summary>
         /// Types of plasma clients. Used in plNull.prp as cross-references.
         /// </summary>
-        private static readonly uint[] crossRef = { 0x6C0A5452, 0x03827D0F, 0x3A170B92, 0x16DB7FC2 };
+        internal static readonly uint[] crossRef = { 0x6C0A5452, 0x03827D0F, 0x3A170B92, 0x16DB7FC2 };
 
         /// <summary>
         /// Struct containing information on a Page.

@@ -82,7 +82,7 @@ namespace Solririo.PRPExplorer.Controls
                     this.StrIntInput.Visible = true;
                     break;
 
-                case plPythonParameter.EasyValueType.kGameObject:
+                case plPythonParameter.EasyValueType.kKeyRef:
                     this.Ref.AllowedTypes = this.AllowedRefs;
                     this.Ref.Visible = true;
                     break;
@@ -178,7 +178,7 @@ namespace Solririo.PRPExplorer.Controls
                 this.StrIntInput.Text = param.Param.NumData.ToString();
                 this.StrIntInput.Visible = true;
             }
-            else if (param.Param.Type == plPythonParameter.EasyValueType.kGameObject)
+            else if (param.Param.Type == plPythonParameter.EasyValueType.kKeyRef)
             {
                 this.Ref.AllowedTypes = this.AllowedRefs;
                 this.Ref.SelectedObject = param.Param.RefData.ObjectDesc;

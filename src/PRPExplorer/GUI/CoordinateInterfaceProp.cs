@@ -51,7 +51,7 @@ namespace Solririo.PRPExplorer
             this.InitializeComponent();
 			Size = new Size(530,544);
             refSO.ParentObject = coordinateinterface.ObjectDesc;
-			refSO.AllowedTypes = new short[] {(short)Solririo.PRPExplorer.PRPClasses.plClass.KeyedObject.SceneObject};
+			refSO.AllowedTypes = new short[] {(short)UruPrpUtils.ObjectType.SceneObject};
 			refSO.SelectedObject = coordinateinterface.SceneObject.ObjectDesc;
    			refSO.ObjectChanged += new ObjectChangedDelegate(ref_ObjectChanged);
 
@@ -119,7 +119,7 @@ namespace Solririo.PRPExplorer
 				if (o.Exists)
 				{
 					UnknownRefs[r] = new UruRef();
-                    UnknownRefs[r].AllowedTypes = new short[] { (short)Solririo.PRPExplorer.PRPClasses.plClass.KeyedObject.SceneObject };
+                    UnknownRefs[r].AllowedTypes = new short[] { (short)UruPrpUtils.ObjectType.SceneObject };
 					UnknownRefs[r].ParentObject = coordinateinterface.ObjectDesc;
 					pnlUnkn.Controls.Add(UnknownRefs[r]);
 					UnknownRefs[r].Left = 0;
@@ -986,7 +986,7 @@ namespace Solririo.PRPExplorer
 		{
             UruRef RefUnkn = new UruRef();
 			
-            RefUnkn.AllowedTypes = new short[] {(short)Solririo.PRPExplorer.PRPClasses.plClass.KeyedObject.SceneObject};
+            RefUnkn.AllowedTypes = new short[] {(short)UruPrpUtils.ObjectType.SceneObject};
 	
 			RefUnkn.ParentObject = myCoordInterface.ObjectDesc;
 			pnlUnkn.Controls.Add(RefUnkn);

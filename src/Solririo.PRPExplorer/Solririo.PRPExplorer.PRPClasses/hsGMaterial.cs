@@ -110,25 +110,25 @@ namespace Solririo.PRPExplorer.PRPClasses
 				layref = lr.ObjectDesc;
 				switch(lr.ObjectDesc.ObjectType)
 				{
-					case plFactory.PLLAYER :
-						plLayer layer = (plLayer)((PrpPage)(MainForm.prpIDs[layref.PageId])).GetObject(plFactory.PLLAYER, layref.ToString());
+					case (ushort)ObjectType.Layer :
+						plLayer layer = (plLayer)((PrpPage)(MainForm.prpIDs[layref.PageId])).GetObject((ushort)ObjectType.Layer, layref.ToString());
 						layref = (layer.Texture.ObjectDesc);
-						if(layref.ObjectType == plFactory.PLMIPMAP)
+						if(layref.ObjectType == (ushort)ObjectType.MipMap)
 						{
 							texRef = layer.ObjectDesc;
 							got = true;
 						}
 						break;
-					case plFactory.PLLAYERANIMATION :
-						plLayerAnimation layanim = (plLayerAnimation)((PrpPage)(MainForm.prpIDs[layref.PageId])).GetObject(plFactory.PLLAYERANIMATION, lr.ToString());
-						while (layanim.LayerRef.ObjectDesc.ObjectType == plFactory.PLLAYERANIMATION)
-							layanim = (plLayerAnimation)((PrpPage)(MainForm.prpIDs[layanim.LayerRef.ObjectDesc.PageId])).GetObject(plFactory.PLLAYERANIMATION, layanim.LayerRef.ToString());
-						if (layanim.LayerRef.ObjectDesc.ObjectType != plFactory.PLLAYER)
+					case (ushort)ObjectType.LayerAnimation :
+						plLayerAnimation layanim = (plLayerAnimation)((PrpPage)(MainForm.prpIDs[layref.PageId])).GetObject((ushort)ObjectType.LayerAnimation, lr.ToString());
+						while (layanim.LayerRef.ObjectDesc.ObjectType == (ushort)ObjectType.LayerAnimation)
+							layanim = (plLayerAnimation)((PrpPage)(MainForm.prpIDs[layanim.LayerRef.ObjectDesc.PageId])).GetObject((ushort)ObjectType.LayerAnimation, layanim.LayerRef.ToString());
+						if (layanim.LayerRef.ObjectDesc.ObjectType != (ushort)ObjectType.Layer)
 							break;
 						layref = layanim.LayerRef.ObjectDesc;
-						layer = (plLayer)((PrpPage)(MainForm.prpIDs[layref.PageId])).GetObject(plFactory.PLLAYER, layref.ToString());
+						layer = (plLayer)((PrpPage)(MainForm.prpIDs[layref.PageId])).GetObject((ushort)ObjectType.Layer, layref.ToString());
 						layref = (layer.Texture.ObjectDesc);
-						if(layref.ObjectType == plFactory.PLMIPMAP)
+						if(layref.ObjectType == (ushort)ObjectType.MipMap)
 						{
 							texRef = layer.ObjectDesc;
 							got = true;

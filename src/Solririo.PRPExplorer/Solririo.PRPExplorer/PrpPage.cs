@@ -283,7 +283,11 @@ namespace Solririo.PRPExplorer
 			{
 				case ObjectType.SceneNode: return new plSceneNode(idx, reader);
 				case ObjectType.SceneObject: return new plSceneObject(idx, reader);
+				case ObjectType.MipMap: return new plMipMap(idx, reader);
+				case ObjectType.CubicEnvironMap: return new plCubicEnvironMap(idx, reader);
 				case ObjectType.ParticleSystem: return new plParticleSystem(idx, reader);
+				case ObjectType.Layer: return new plLayer(idx, reader);
+				case ObjectType.Material: return new hsGMaterial(idx, reader);
 				case ObjectType.BoundInterface: return new plBoundInterface(idx, reader);
 				case ObjectType.AudioInterface: return new plAudioInterface(idx, reader);
 				case ObjectType.CoordinateInterface: return new plCoordinateInterface(idx, reader);
@@ -291,10 +295,13 @@ namespace Solririo.PRPExplorer
 				case ObjectType.SimulationInterface: return new plSimulationInterface(idx, reader);
 				case ObjectType.SoundBuffer: return new plSoundBuffer(idx, reader);
 				case ObjectType.LogicModifier: return new plLogicModifier(idx, reader);
+				case ObjectType.ActivatorConditionalObject: return new plActivatorConditionalObject(idx, reader);
 				case ObjectType.ViewFaceModifier: return new plViewFaceModifier(idx, reader);
 				case ObjectType.LayerAnimation: return new plLayerAnimation(idx, reader);
 				case ObjectType.DrawableSpans: return new plDrawableSpans(idx, reader);
 				case ObjectType.PostEffectMod: return new plPostEffectMod(idx, reader);
+				case ObjectType.Win32StreamingSound:
+				case ObjectType.Win32StaticSound: return new plWin32Sound(idx, reader);
 				case ObjectType.VolumeSensorConditionalObject: return new plVolumeSensorConditionalObject(idx, reader);
 				case ObjectType.ClothingItem: return new plClothingItem(idx, reader);
 				case ObjectType.InterfaceInfoModifier: return new plInterfaceInfoModifier(idx, reader);
