@@ -25,9 +25,342 @@ namespace Solririo.Tests
 		public static void Ref(BinaryWriter w, ushort type, string name)
 		{
 			UruObjectRef r = new UruObjectRef();
-			r.Exists = true;
-			r.ObjectDesc = Key(type, name);
+			r.Exists = name != null;
+			r.ObjectDesc = Key(type, name ?? "");
 			r.Write(w);
+		}
+
+		public static void Ref(BinaryWriter w, ObjectType type, string name)
+		{
+			Ref(w, (ushort)type, name);
+		}
+
+		static void Floats(BinaryWriter w, params float[] values)
+		{
+			foreach (float f in values)
+				w.Write(f);
+		}
+
+		static void Identity(BinaryWriter w)
+		{
+			Floats(w, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1);
+		}
+
+		/// <summary>A scene object with the given interfaces (null for none).</summary>
+		public static byte[] SceneObject(string draw, string sim, string coord, string audio)
+		{
+			return Data(w =>
+			{
+				w.Write(0);
+				Ref(w, ObjectType.DrawInterface, draw);
+				Ref(w, ObjectType.SimulationInterface, sim);
+				Ref(w, ObjectType.CoordinateInterface, coord);
+				Ref(w, ObjectType.AudioInterface, audio);
+				w.Write(0);
+				w.Write(0);
+				Ref(w, ObjectType.SceneNode, "Node");
+			});
+		}
+
+		static void ObjInterface(BinaryWriter w, string owner)
+		{
+			w.Write(0);
+			Ref(w, ObjectType.SceneObject, owner);
+			w.Write(0);
+		}
+
+		public static byte[] DrawInterface(string owner, params string[] spans)
+		{
+			return Data(w =>
+			{
+				ObjInterface(w, owner);
+				w.Write(spans.Length);
+				foreach (string span in spans)
+				{
+					w.Write(0);
+					Ref(w, ObjectType.DrawableSpans, span);
+				}
+				w.Write(0);
+			});
+		}
+
+		public static byte[] CoordinateInterface(string owner)
+		{
+			return Data(w =>
+			{
+				ObjInterface(w, owner);
+				for (int i = 0; i < 4; i++)
+					Identity(w);
+				w.Write(0);
+			});
+		}
+
+		public static byte[] Material(uint compFlags, params string[] layers)
+		{
+			return Data(w =>
+			{
+				w.Write(0);
+				w.Write(0);
+				w.Write(compFlags);
+				w.Write(layers.Length);
+				w.Write(0);
+				foreach (string layer in layers)
+					Ref(w, ObjectType.Layer, layer);
+			});
+		}
+
+		public static byte[] Layer(string texture)
+		{
+			return Data(w =>
+			{
+				w.Write(0);
+				Ref(w, ObjectType.Layer, null);
+				w.Write(new byte[20]);
+				Identity(w);
+				Floats(w, 1, 1, 1, 1, 0, 0, 0, 1, 0.5f, 0.5f, 0.5f, 1, 0, 0, 0, 1);
+				w.Write(0);
+				Floats(w, 1, 0, 0);
+				Ref(w, ObjectType.MipMap, texture);
+				Ref(w, ObjectType.Layer, null);
+				Ref(w, ObjectType.Layer, null);
+				Identity(w);
+			});
+		}
+
+		/// <summary>A mip map: kind 0 ARGB, 1 DXT (dxt 1 or 5), 2 JPEG; image holds its data.</summary>
+		public static byte[] MipMap(byte kind, byte dxt, int width, int height, byte mipLevels, byte[] image)
+		{
+			return Data(w =>
+			{
+				w.Write((ushort)0x2002);
+				w.Write(new byte[3]);
+				w.Write(kind);
+				w.Write((byte)(kind == 1 ? (dxt == 1 ? 8 : 16) : 32));
+				if (kind == 1)
+					w.Write(dxt);
+				Floats(w, 0, 0);
+				w.Write(width);
+				w.Write(height);
+				w.Write(width * 4);
+				w.Write(image.Length);
+				if (kind == 2)
+				{
+					w.Write((ushort)0);
+					w.Write(image.Length);
+				}
+				else
+					w.Write(mipLevels);
+				w.Write(image);
+			});
+		}
+
+		public static byte[] SoundBuffer(string ogg, int rate)
+		{
+			return Data(w =>
+			{
+				w.Write(0);
+				w.Write(0);
+				new UruString(ogg, 0).WriteOut(w);
+				w.Write((short)0);
+				w.Write((short)1);
+				w.Write(rate);
+				w.Write(0);
+				w.Write((short)0);
+				w.Write((short)0);
+			});
+		}
+
+		public static byte[] PythonFileMod(string file, string receiver)
+		{
+			return Data(w =>
+			{
+				w.Write(0);
+				w.Write(1);
+				w.Write(0);
+				new UruString(file, 15).WriteOut(w);
+				w.Write(1);
+				Ref(w, ObjectType.LogicModifier, receiver);
+				w.Write(2);
+				w.Write(1);
+				w.Write(1);
+				w.Write(5);
+				w.Write(2);
+				w.Write(4);
+				w.Write(5);
+				w.Write(System.Text.Encoding.ASCII.GetBytes("hello"));
+			});
+		}
+
+		/// <summary>Drawable spans of one subset: a triangle, one unit along X and Y, in group 0.</summary>
+		public static byte[] DrawableSpans(string material)
+		{
+			return Data(w =>
+			{
+				w.Write(1);
+				w.Write(0);
+				w.Write(0);
+				w.Write(1);
+				Ref(w, ObjectType.Material, material);
+				w.Write(1);
+				w.Write(1);
+				w.Write(0);
+				Identity(w);
+				Identity(w);
+				w.Write(0);
+				w.Write(1);
+				w.Write(0);
+				Floats(w, 0, 0, 0, 1, 1, 0);
+				w.Write(new byte[72 + 32]);
+				w.Write(0);
+				w.Write(0);
+				w.Write(new byte[14]);
+				foreach (int v in new[] { 0, 0, 0, 0, 0, 3, 0, 0, 3 })
+					w.Write(v);
+				w.Write(0);
+				w.Write(new byte[4 + 4 + 1 + 8]);
+				Floats(w, 0, 0, 0, 1, 1, 0);
+				w.Write(new byte[136]);
+				w.Write(0);
+				w.Write(0);
+				w.Write(1);
+				w.Write(0);
+				w.Write(1);
+				w.Write(0);
+				w.Write(1);
+				w.Write((byte)1);
+				w.Write(new byte[8]);
+				w.Write((ushort)3);
+				ushort[][] pos = { new ushort[] { 0, 0, 0 }, new ushort[] { 1024, 0, 0 }, new ushort[] { 0, 0, 1024 } };
+				for (int i = 0; i < 3; i++)
+				{
+					for (int j = 0; j < 3; j++)
+					{
+						if (i == 0)
+						{
+							w.Write(0f);
+							w.Write((ushort)3);
+						}
+						w.Write(pos[i][j]);
+					}
+					w.Write((short)0);
+					w.Write((short)0);
+					w.Write((short)32767);
+					if (i == 0)
+						for (int c = 0; c < 4; c++)
+						{
+							w.Write((ushort)0x8003);
+							w.Write((byte)0xFF);
+						}
+					for (int t = 0; t < 3; t++)
+					{
+						if (i == 0)
+						{
+							w.Write(0f);
+							w.Write((ushort)3);
+						}
+						w.Write((ushort)0);
+					}
+				}
+				w.Write(1);
+				w.Write(3);
+				foreach (short index in new short[] { 0, 1, 2 })
+					w.Write(index);
+				w.Write(new byte[16]);
+				w.Write((short)0);
+			});
+		}
+
+		public static byte[] LogicModifier(string modifier, string condition)
+		{
+			return Data(w =>
+			{
+				w.Write(0);
+				w.Write(0);
+				w.Write(0);
+				w.Write((short)0);
+				w.Write((byte)0);
+				w.Write(1);
+				Ref(w, ObjectType.PythonFileMod, modifier);
+				w.Write(new byte[28]);
+				w.Write(0);
+				w.Write((byte)0);
+				w.Write(1);
+				Ref(w, ObjectType.ActivatorConditionalObject, condition);
+				w.Write(0);
+			});
+		}
+
+		public static byte[] InterfaceInfoModifier(string logic)
+		{
+			return Data(w =>
+			{
+				w.Write(0L);
+				w.Write(1);
+				Ref(w, ObjectType.LogicModifier, logic);
+			});
+		}
+
+		public static byte[] ViewFaceModifier(uint flag)
+		{
+			return Data(w =>
+			{
+				w.Write(0);
+				w.Write(1);
+				w.Write(flag);
+				w.Write(new byte[12]);
+				Identity(w);
+				Identity(w);
+				w.Write(new byte[12]);
+				w.Write(1);
+				w.Write(0);
+				Floats(w, 1, 2, 3, 4, 5, 6);
+			});
+		}
+
+		public static byte[] Activator(string detector)
+		{
+			return Data(w =>
+			{
+				w.Write(0);
+				w.Write(true);
+				w.Write(false);
+				w.Write(1);
+				Ref(w, ObjectType.PickingDetector, detector);
+			});
+		}
+
+		/// <summary>A plWin32Sound with distinct values in every field, EAX off.</summary>
+		public static byte[] Win32Sound()
+		{
+			return Data(w =>
+			{
+				w.Write(0);
+				w.Write(true);
+				w.Write(1.5);
+				w.Write(100);
+				w.Write(10);
+				Floats(w, 0.5f, 0.75f);
+				w.Write(-200);
+				w.Write(90);
+				w.Write(180);
+				w.Write(0.25f);
+				w.Write(0x8 | 0x4);
+				w.Write((byte)1);
+				w.Write((byte)3);
+				for (int i = 0; i < 2; i++)
+				{
+					Floats(w, 2, 0, 1);
+					w.Write((byte)i);
+					w.Write(0f);
+					w.Write(1);
+					w.Write(0);
+				}
+				Ref(w, ObjectType.SoftVolumeSimple, null);
+				Ref(w, ObjectType.SoundBuffer, "Wind.ogg");
+				w.Write(false);
+				Ref(w, ObjectType.SoftVolumeSimple, null);
+				w.Write((byte)1);
+			});
 		}
 
 		public static byte[] Data(Action<BinaryWriter> write)
@@ -96,6 +429,35 @@ namespace Solririo.Tests
 				w.Write(indexStart);
 			}
 			return path;
+		}
+
+		/// <summary>
+		/// An Uru folder whose dat folder holds one age with a page of one of each kind of object.
+		/// </summary>
+		public static string SampleFolder(string root = null)
+		{
+			root = root ?? Path.GetDirectoryName(Temp("x"));
+			Directory.CreateDirectory(Path.Combine(root, "dat"));
+			Directory.CreateDirectory(Path.Combine(root, "sfx"));
+			Write(Path.Combine(root, "dat", "Teledahn_District_Shroom.prp"), "Teledahn", "Shroom", SampleObjects());
+			return root;
+		}
+
+		public static Tuple<ushort, string, byte[]>[] SampleObjects()
+		{
+			return new[] {
+				Obj(ObjectType.SceneNode, "Teledahn_District_Shroom", SceneNode("Door")),
+				Obj(ObjectType.SceneObject, "Door", SceneObject("DoorDraw", null, "DoorCoord", null)),
+				Obj(ObjectType.DrawInterface, "DoorDraw", DrawInterface("Door", "Spans")),
+				Obj(ObjectType.CoordinateInterface, "DoorCoord", CoordinateInterface("Door")),
+				Obj(ObjectType.DrawableSpans, "Spans", DrawableSpans("DoorMat")),
+				Obj(ObjectType.Material, "DoorMat", Material(0, "DoorLayer")),
+				Obj(ObjectType.Layer, "DoorLayer", Layer("DoorTex")),
+				Obj(ObjectType.MipMap, "DoorTex", MipMap(1, 1, 4, 4, 1, new byte[8])),
+				Obj(ObjectType.SoundBuffer, "Wind.ogg", SoundBuffer("Wind.ogg", 22050)),
+				Obj(ObjectType.Win32StaticSound, "WindSound", Win32Sound()),
+				Obj(ObjectType.PythonFileMod, "cPythDoor", PythonFileMod("xDoor.py", "Logic")),
+			};
 		}
 
 		public static Tuple<ushort, string, byte[]> Obj(ObjectType type, string name, byte[] data)

@@ -105,7 +105,7 @@ namespace Solririo.PRPExplorer.Controls
 
 		public Solririo.PRPExplorer.PRPClasses.hsGMatState GMatState
 		{
-			get { ReadChecks(this); return State; }
+			get { return FigureGMatState(); }
 			set { SetGMatState(value); }
 		}
 
@@ -121,16 +121,10 @@ namespace Solririo.PRPExplorer.Controls
 			InitializeComponent();
 
 			SetGMatState(gmat);
-			HookChecks(this);
+			HookChecks(BlendTabPage);
 		}
 
 		public event EventHandler StateChanged;
-
-		// Each check box is named after its flag: BlendAlpha is hsGMatBlendFlags.kBlendAlpha.
-		private static readonly Type[] FlagTypes = {
-			typeof(Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags), typeof(Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatClampFlags),
-			typeof(Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatShadeFlags), typeof(Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatZFlags),
-			typeof(Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags) };
 
 		private void HookChecks(Control parent)
 		{
@@ -139,31 +133,6 @@ namespace Solririo.PRPExplorer.Controls
 				if (c is CheckBox)
 					((CheckBox)c).CheckedChanged += delegate { if (StateChanged != null) StateChanged(this, EventArgs.Empty); };
 				HookChecks(c);
-			}
-		}
-
-		// Sets each single-bit flag that has a check box from it; other bits stay as read.
-		private void ReadChecks(Control parent)
-		{
-			if (State == null)
-				return;
-			foreach (Control c in parent.Controls)
-			{
-				ReadChecks(c);
-				if (!(c is CheckBox))
-					continue;
-				foreach (Type t in FlagTypes)
-				{
-					if (!Enum.IsDefined(t, "k" + c.Name))
-						continue;
-					uint bit = Convert.ToUInt32(Enum.Parse(t, "k" + c.Name));
-					if (bit == 0 || (bit & (bit - 1)) != 0)
-						continue;
-					System.Reflection.FieldInfo f = typeof(Solririo.PRPExplorer.PRPClasses.hsGMatState).GetField(t.Name.Replace("hsGMat", ""));
-					uint flags = Convert.ToUInt32(f.GetValue(State));
-					flags = ((CheckBox)c).Checked ? flags | bit : flags & ~bit;
-					f.SetValue(State, Enum.ToObject(t, flags));
-				}
 			}
 		}
 

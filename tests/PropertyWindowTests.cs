@@ -1,0 +1,143 @@
+using System.Collections;
+using System.Linq;
+using System.Windows.Forms;
+using Solririo.PRPExplorer;
+using Solririo.PRPExplorer.PRPClasses;
+using Xunit;
+using static Solririo.UruPrpUtils;
+using static Solririo.Tests.TestPage;
+
+namespace Solririo.Tests
+{
+	public class PropertyWindowTests
+	{
+		static string SamplePage()
+		{
+			return Write(Temp("Teledahn_District_Shroom.prp"), "Teledahn", "Shroom", SampleObjects().Concat(new[] {
+				Obj(ObjectType.LogicModifier, "Logic", LogicModifier("cPythDoor", "Clicked")),
+				Obj(ObjectType.InterfaceInfoModifier, "Info", InterfaceInfoModifier("Logic")),
+				Obj(ObjectType.ViewFaceModifier, "Face", ViewFaceModifier(0x800)),
+			}));
+		}
+
+		static T Reopen<T>(string path, ObjectType type, string name) where T : UruObject
+		{
+			PrpPage page = new PrpPage(path);
+			T uo = (T)page.GetObject((ushort)type, name);
+			page.Close();
+			return uo;
+		}
+
+		[Fact]
+		public void SceneObjectInterfacesAreWritten()
+		{
+			string path = SamplePage();
+			PrpPage page = new PrpPage(path);
+			UruSceneObjProp w = new UruSceneObjProp((plSceneObject)page.GetObject(1, "Door"), null);
+			w.ReWrite = page.ReWrite;
+			Ui.Find<UruRef>(w, "refSim").SelectedObject = Key((ushort)ObjectType.SimulationInterface, "DoorSim");
+			Ui.Find<UruRef>(w, "refCoord").SelectedObject = Key(0, "");
+			Ui.Apply(w);
+			page.Close();
+			plSceneObject so = Reopen<plSceneObject>(path, ObjectType.SceneObject, "Door");
+			Assert.Equal("DoorSim", so.SimI.ToString());
+			Assert.Equal("DoorDraw", so.DrawI.ToString());
+			Assert.False(so.CoordI.Exists);
+		}
+
+		[Fact]
+		public void MaterialFlagIsWritten()
+		{
+			string path = SamplePage();
+			PrpPage page = new PrpPage(path);
+			MaterialProp w = new MaterialProp((hsGMaterial)page.GetObject(7, "DoorMat"), null);
+			w.ReWrite = page.ReWrite;
+			Assert.Equal(new[] { "DoorLayer" }, ((RefList)Ui.Field(w, "LayRefs")).Refs.Select(r => r.ToString()));
+			Ui.Find<CheckBox>(w, "TwoSided").Checked = true;
+			Ui.Apply(w);
+			page.Close();
+			hsGMaterial m = Reopen<hsGMaterial>(path, ObjectType.Material, "DoorMat");
+			Assert.Equal(hsGMaterial.hsGCompFlags.kCompTwoSided, m.CompFlags);
+			Assert.Equal("DoorLayer", m.Layers[0].ToString());
+		}
+
+		[Fact]
+		public void CoordinateMatricesAndOwnerAreWritten()
+		{
+			string path = SamplePage();
+			PrpPage page = new PrpPage(path);
+			CoordinateInterfaceProp w = new CoordinateInterfaceProp((plCoordinateInterface)page.GetObject(0x15, "DoorCoord"), null);
+			w.ReWrite = page.ReWrite;
+			((TextBox[,])Ui.Field(w, "txtMA"))[0, 3].Text = "12.5";
+			Ui.Apply(w);
+			page.Close();
+			plCoordinateInterface ci = Reopen<plCoordinateInterface>(path, ObjectType.CoordinateInterface, "DoorCoord");
+			Assert.Equal(12.5f, ci.Matrices[0, 0, 0, 3]);
+			Assert.Equal(12.5f, ci.Matrices[1, 0, 0, 3]);
+			Assert.Equal("Door", ci.SceneObject.ToString());
+		}
+
+		[Fact]
+		public void ReadOnlyWindowsShowTheirValues()
+		{
+			PrpPage page = new PrpPage(SamplePage());
+			LogicModifierProp logic = new LogicModifierProp((plLogicModifier)page.GetObject(0x2D, "Logic"), null);
+			Assert.Equal(new[] { "cPythDoor" }, ((RefList)Ui.Field(logic, "refList1")).Refs.Select(r => r.ToString()));
+			Assert.Equal(new[] { "Clicked" }, ((RefList)Ui.Field(logic, "refList2")).Refs.Select(r => r.ToString()));
+			InterfaceInfoModifierProp info = new InterfaceInfoModifierProp((plInterfaceInfoModifier)page.GetObject(0xCB, "Info"), null);
+			Assert.Equal(new[] { "Logic" }, ((RefList)Ui.Field(info, "refList1")).Refs.Select(r => r.ToString()));
+			ViewFaceProp face = new ViewFaceProp((plViewFaceModifier)page.GetObject(0x40, "Face"), null);
+			Assert.Equal("00000800", ((TextBox)Ui.Field(face, "txtFlag")).Text);
+			Assert.Equal("1, 2, 3\n4, 5, 6", ((Label)Ui.Field(face, "label1")).Text);
+			Assert.False(((Button)Ui.Field(logic, "cmdApply")).Enabled);
+			page.Close();
+		}
+
+		[Fact]
+		public void ReferencePickedThroughBrowserOrCleared()
+		{
+			PrpPage page = new PrpPage(SamplePage());
+			Hashtable pages = new Hashtable { { "Shroom", page } };
+			SimpleRef current = new SimpleRef(new SimplePage(PageId, 0), 4, "DoorTex");
+			ObjectBrowser b = new ObjectBrowser(pages, PageId, current, new short[] { 6, 4 });
+			ListBox list = (ListBox)Ui.Field(b, "lstObjects");
+			Assert.Equal(new[] { "(none)", "Shroom : Layer[0x0006] : DoorLayer", "Shroom : MipMap[0x0004] : DoorTex" }, list.Items.Cast<object>().Select(i => i.ToString()));
+			Assert.Equal("Shroom : MipMap[0x0004] : DoorTex", list.SelectedItem.ToString());
+			list.SelectedIndex = 0;
+			Ui.Click(b, "cmdOK_Click");
+			Assert.False(b.Canceled);
+			Assert.Equal("", b.Selected.Name);
+
+			LayerProp w = new LayerProp((plLayer)page.GetObject(6, "DoorLayer"), null);
+			UruObjectDesc opened = new UruObjectDesc();
+			w.ShowSelector = (int p, ref UruObjectDesc d, short[] types) => { d = Key(4, "OtherTex"); return DialogResult.OK; };
+			w.ShowProperties = d => opened = d;
+			UruRef texture = (UruRef)Ui.Field(w, "refTexture");
+			Ui.Click(texture, "lnkName_LinkClicked");
+			Assert.Equal("DoorTex", opened.ToString());
+			Ui.Click(texture, "cmdSelect_Click");
+			Assert.Equal("OtherTex", texture.SelectedObject.ToString());
+			Assert.True(((Button)Ui.Field(w, "cmdApply")).Enabled);
+			page.Close();
+		}
+
+		[Fact]
+		public void HexEditedByteIsWritten()
+		{
+			string path = SamplePage();
+			PrpPage page = new PrpPage(path);
+			HexEditorProp w = new HexEditorProp(page.GetUnParsedObject(0x29, "Wind.ogg"), null);
+			w.ReWrite = page.ReWrite;
+			w.Box.SelectionStart = 1;
+			foreach (char c in "AB")
+				typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(w.Box, new object[] { new KeyPressEventArgs(c) });
+			Assert.Equal(2, w.Box.SelectionStart);
+			Ui.Apply(w);
+			page.Close();
+			page = new PrpPage(path);
+			Assert.Equal(new byte[] { 0, 0xAB, 0 }, page.GetUnParsedObject(0x29, "Wind.ogg").ObjectData.Take(3));
+			Assert.Equal("Wind.ogg", ((plSoundBuffer)page.GetObject(0x29, "Wind.ogg")).OggFile.Text);
+			page.Close();
+		}
+	}
+}

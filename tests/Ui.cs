@@ -1,0 +1,35 @@
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace Solririo.Tests
+{
+	/// <summary>
+	/// Drives the program's windows as a user would: finds a control by its name, and raises
+	/// the handler behind a click.
+	/// </summary>
+	static class Ui
+	{
+		public static T Find<T>(Control root, string name) where T : Control
+		{
+			return (T)root.Controls.Find(name, true).Single();
+		}
+
+		/// <summary>Calls a window's (or control's) event handler, as a click on it would.</summary>
+		public static void Click(object target, string handler)
+		{
+			MethodInfo m = target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+			m.Invoke(target, new object[] { target, null });
+		}
+
+		public static void Apply(Solririo.PRPExplorer.UruObjectProperties w)
+		{
+			Click(w, "cmdApply_Click");
+		}
+
+		public static object Field(object target, string name)
+		{
+			return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+		}
+	}
+}
