@@ -154,6 +154,17 @@ namespace Solririo.Tests
 			});
 		}
 
+		public static byte[] CubicEnvironMap()
+		{
+			byte[] face = MipMap(1, 1, 4, 4, 1, new byte[8]);
+			return Data(w =>
+			{
+				w.Write(face, 0, 16);
+				for (int i = 0; i < 6; i++)
+					w.Write(face);
+			});
+		}
+
 		public static byte[] SoundBuffer(string ogg, int rate)
 		{
 			return Data(w =>
