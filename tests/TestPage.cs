@@ -154,6 +154,60 @@ namespace Solririo.Tests
 			});
 		}
 
+		public static byte[] SimulationInterface(string physical)
+		{
+			return Data(w =>
+			{
+				w.Write(1);
+				Ref(w, ObjectType.SimulationInterface, null);
+				w.Write(new byte[12]);
+				Ref(w, ObjectType.HKPhysical, physical);
+			});
+		}
+
+		public static byte[] AudioInterface(string owner, string audible)
+		{
+			return Data(w =>
+			{
+				ObjInterface(w, owner);
+				Ref(w, ObjectType.WinAudible, audible);
+			});
+		}
+
+		public static byte[] VolumeSensor(int direction)
+		{
+			return Data(w =>
+			{
+				w.Write((short)0);
+				w.Write(0);
+				w.Write(direction);
+				w.Write((byte)1);
+			});
+		}
+
+		public static byte[] ClothingItem(string name, string texture)
+		{
+			return Data(w =>
+			{
+				new UruString(name, 0).WriteOut(w);
+				w.Write((byte)2);
+				w.Write((byte)3);
+				w.Write((short)0);
+				new UruString("", 0).WriteOut(w);
+				new UruString("Shirt", 0).WriteOut(w);
+				w.Write(false);
+				w.Write(1);
+				new UruString("Torso", 0).WriteOut(w);
+				w.Write((byte)1);
+				w.Write((byte)0);
+				Ref(w, ObjectType.MipMap, texture);
+				w.Write(false);
+				w.Write(false);
+				w.Write(false);
+				Ref(w, ObjectType.ClothingItem, null);
+			});
+		}
+
 		public static byte[] CubicEnvironMap()
 		{
 			byte[] face = MipMap(1, 1, 4, 4, 1, new byte[8]);

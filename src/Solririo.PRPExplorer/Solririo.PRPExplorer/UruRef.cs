@@ -44,6 +44,8 @@ namespace Solririo.PRPExplorer
 			set
 			{
 				mSelected = value;
+				if (mSelected.ObjectName.Text == null)
+					mSelected.ObjectName = new UruString("", 0);
 				ShowName();
 			}
 		}

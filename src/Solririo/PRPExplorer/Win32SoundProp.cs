@@ -139,7 +139,6 @@ namespace Solririo.PRPExplorer
             this.InitCheckboxes();
 
             SrcEnabled.Checked = Win32Sound.EAXSettings.Enabled;
-            if (Win32Sound.EAXSettings.Enabled)
             {
                 SrcRoomAuto.Checked = Win32Sound.EAXSettings.RoomAuto;
                 SrcRoomAutoHF.Checked = Win32Sound.EAXSettings.RoomHFAuto;
