@@ -149,12 +149,31 @@ namespace Solririo.PRPExplorer.Controls
                 throw new Exception("No input was visible in the PyParamControl... Did you call this before setting the params?");
             }
 
+            // The written type follows the value; a reference keeps its kind, or takes it from its object.
+            switch (retval.Param.Type)
+            {
+                case plPythonParameter.EasyValueType.kBool: retval.Type = plPythonParameter.valueType.kBoolean; break;
+                case plPythonParameter.EasyValueType.kFloat: retval.Type = plPythonParameter.valueType.kFloat; break;
+                case plPythonParameter.EasyValueType.kInt: retval.Type = plPythonParameter.valueType.kInt; break;
+                case plPythonParameter.EasyValueType.kString:
+                    retval.Type = this.gotType == plPythonParameter.valueType.kAnimationName ? this.gotType : plPythonParameter.valueType.kString;
+                    break;
+                default:
+                    retval.Type = this.gotType;
+                    if (this.gotType < plPythonParameter.valueType.kSceneObject || this.gotType == plPythonParameter.valueType.kAnimationName || this.gotType == plPythonParameter.valueType.kNone)
+                        retval.SyncRefAndType();
+                    break;
+            }
+
             return retval;
         }
+
+        private plPythonParameter.valueType gotType;
 
         private void GotParam(plPythonParameter param)
         {
             this.ArgID.Text = param.ID.ToString();
+            this.gotType = param.Type;
 
             if (param.Param == null)
                 return;

@@ -82,7 +82,10 @@ namespace Solririo.PRPExplorer
             for (int i = 0; i < Params.Count; i++)
             {
                 newparams[i] = Params[i].Param;
+                if (newparams[i] == null)
+                    return;
             }
+            PFM.Params = newparams;
 
             base.cmdApply_Click(sender, e);
         }

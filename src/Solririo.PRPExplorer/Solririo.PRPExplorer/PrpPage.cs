@@ -302,6 +302,7 @@ namespace Solririo.PRPExplorer
 				case ObjectType.PostEffectMod: return new plPostEffectMod(idx, reader);
 				case ObjectType.Win32StreamingSound:
 				case ObjectType.Win32StaticSound: return new plWin32Sound(idx, reader);
+				case ObjectType.PythonFileMod: return new plPythonFileMod(idx, reader);
 				case ObjectType.VolumeSensorConditionalObject: return new plVolumeSensorConditionalObject(idx, reader);
 				case ObjectType.ClothingItem: return new plClothingItem(idx, reader);
 				case ObjectType.InterfaceInfoModifier: return new plInterfaceInfoModifier(idx, reader);

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
-using System.Windows.Forms;
 
 namespace Solririo.PRPExplorer
 {
@@ -78,7 +77,7 @@ namespace Solririo.PRPExplorer
 		/// </summary>
 		public void Decompyle(string pycPath)
 		{
-			ProcessStartInfo psi = new ProcessStartInfo(Path.Combine(Application.StartupPath, "decompyle.exe"), "\"" + pycPath + "\"");
+			ProcessStartInfo psi = new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "decompyle.exe"), "\"" + pycPath + "\"");
 			psi.UseShellExecute = false;
 			psi.CreateNoWindow = true;
 			using (Process p = Process.Start(psi))
