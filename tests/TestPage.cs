@@ -445,13 +445,13 @@ namespace Solririo.Tests
 		/// <summary>
 		/// Writes a page of the given objects (type, name, data) and returns its path.
 		/// </summary>
-		public static string Write(string path, string age, string page, IEnumerable<Tuple<ushort, string, byte[]>> objects, uint version = 5)
+		public static string Write(string path, string age, string page, IEnumerable<Tuple<ushort, string, byte[]>> objects, uint version = 5, int pageId = PageId)
 		{
 			using (FileStream fs = new FileStream(path, FileMode.Create))
 			{
 				BinaryWriter w = new BinaryWriter(fs);
 				w.Write(version);
-				w.Write(PageId);
+				w.Write(pageId);
 				w.Write((ushort)0);
 				new UruString(age, 15).WriteOut(w);
 				new UruString("District", 15).WriteOut(w);
@@ -469,7 +469,7 @@ namespace Solririo.Tests
 				{
 					UruObject uo = new UruObject();
 					uo.Type = (ObjectType)o.Item1;
-					uo.ObjectDesc = Key(o.Item1, o.Item2);
+					uo.ObjectDesc = Key(o.Item1, o.Item2, pageId);
 					uo.ObjectData = o.Item3;
 					entries.Add(Tuple.Create(uo.ObjectDesc, (uint)fs.Position, uo.Size));
 					uo.WriteOut(w);

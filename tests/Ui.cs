@@ -2,6 +2,9 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
+// Windows Forms under Mono are not to be driven from two threads at once.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Solririo.Tests
 {
 	/// <summary>

@@ -1275,7 +1275,7 @@ namespace Solririo.PRPExplorer
 				TreeNode Parent = trvPrp.SelectedNode.Parent;
 				// Remove the page from the nodal store.
 				Ages.Remove(trvPrp.SelectedNode.Text);
-				trvPrp.Nodes.Remove(trvPrp.SelectedNode);
+				trvPrp.SelectedNode.Remove();
 				if( Parent.Nodes.Count == 0 )
 				{
 					trvPrp.Nodes.Remove(Parent);

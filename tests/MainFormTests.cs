@@ -1,0 +1,101 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Solririo.PRPExplorer;
+using Xunit;
+using static Solririo.UruPrpUtils;
+using static Solririo.Tests.TestPage;
+
+namespace Solririo.Tests
+{
+	public class MainFormTests
+	{
+		static MainForm Loaded(string root)
+		{
+			MainForm form = new MainForm();
+			MainForm.m_WorkingDir = root;
+			Call(form, "LoadPRPs");
+			return form;
+		}
+
+		static void Call(object target, string method, params object[] args)
+		{
+			target.GetType().GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(target, args);
+		}
+
+		[Fact]
+		public void WindowsFileNamesEscapeWhatWindowsRefuses()
+		{
+			Assert.Equal("Door&2FFrame&3A1&3F&E9", MainForm.UruWinFileName("Door/Frame:1?\u00E9"));
+			Assert.Equal("Plain Name_01", MainForm.UruWinFileName("Plain Name_01"));
+		}
+
+		[Fact]
+		public void TreeFilledFromFolderAndExpanded()
+		{
+			string root = SampleFolder();
+			Write(Path.Combine(root, "dat", "Teledahn_District_Textures.prp"), "Teledahn", "Textures", new[] { Obj(ObjectType.MipMap, "Moss", MipMap(1, 1, 4, 4, 1, new byte[8])) }, 5, PageId + 1);
+			MainForm form = Loaded(root);
+			TreeView tree = (TreeView)Ui.Field(form, "trvPrp");
+			TreeNode age = tree.Nodes.Cast<TreeNode>().Single();
+			Assert.Equal("Teledahn", age.Text);
+			Assert.Equal(new[] { "Shroom", "Textures" }, age.Nodes.Cast<TreeNode>().Select(n => n.Text));
+			age.Expand();
+			TreeNode shroom = age.Nodes[0];
+			Assert.Contains("MipMap[0x0004]", shroom.Nodes.Cast<TreeNode>().Select(n => n.Text));
+			shroom.Expand();
+			TreeNode mipmaps = shroom.Nodes.Cast<TreeNode>().Single(n => n.Text == "MipMap[0x0004]");
+			Assert.Equal(new[] { "DoorTex" }, mipmaps.Nodes.Cast<TreeNode>().Select(n => n.Text));
+			tree.SelectedNode = shroom;
+			Assert.StartsWith("PageID: 0x00012345", ((StatusBar)Ui.Field(form, "sbStatus")).Text);
+			tree.SelectedNode = mipmaps.Nodes[0];
+			Assert.Equal("Object Size: 61 bytes", ((StatusBar)Ui.Field(form, "sbStatus")).Text);
+			form.Dispose();
+		}
+
+		[Fact]
+		public void RenameInTreeRenamesInPage()
+		{
+			string root = SampleFolder();
+			MainForm form = Loaded(root);
+			TreeNode shroom = ((TreeView)Ui.Field(form, "trvPrp")).Nodes[0].Nodes[0];
+			shroom.Parent.Expand();
+			shroom.Expand();
+			TreeNode door = shroom.Nodes.Cast<TreeNode>().Single(n => n.Text == "SceneObject[0x0001]").Nodes[0];
+			NodeLabelEditEventArgs edit = new NodeLabelEditEventArgs(door, "Front Door");
+			Call(form, "trvPrp_AfterLabelEdit", null, edit);
+			Assert.False(edit.CancelEdit);
+			((PrpPage)MainForm.prpIDs[PageId]).Close();
+			Assert.Equal(new[] { "Front Door" }, new PrpPage(Path.Combine(root, "dat", "Teledahn_District_Shroom.prp")).GetObjectNames(1));
+			form.Dispose();
+		}
+
+		[Fact]
+		public void AgeChangeMovesPageToNewAge()
+		{
+			string root = SampleFolder();
+			MainForm form = Loaded(root);
+			TreeView tree = (TreeView)Ui.Field(form, "trvPrp");
+			tree.SelectedNode = tree.Nodes[0].Nodes[0];
+			Timer answer = new Timer { Interval = 100 };
+			answer.Tick += delegate
+			{
+				frmAgeName dialog = Application.OpenForms.OfType<frmAgeName>().FirstOrDefault();
+				if (dialog == null)
+					return;
+				answer.Stop();
+				dialog.cmbPack.Text = "Gahreesen";
+				dialog.DialogResult = DialogResult.OK;
+			};
+			answer.Start();
+			Call(form, "mnuPagePackName_Click", null, EventArgs.Empty);
+			TreeNode age = tree.Nodes.Cast<TreeNode>().Single();
+			Assert.Equal("Gahreesen", age.Text);
+			Assert.Equal("Shroom", age.Nodes[0].Text);
+			Assert.Equal("Gahreesen", new PrpPage(Path.Combine(root, "dat", "Teledahn_District_Shroom.prp")).Age);
+			form.Dispose();
+		}
+	}
+}
