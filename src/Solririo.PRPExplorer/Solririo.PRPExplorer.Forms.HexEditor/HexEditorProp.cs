@@ -16,6 +16,7 @@ namespace Solririo.PRPExplorer
 
 		public HexEditorProp(UruObject unparsed, Form parent) : base(unparsed, parent)
 		{
+			ClientSize = new Size(616, 424);
 			hexBox = new HexBox.HexBox();
 			cmdGoTo = new Button();
 			hexBox.Location = new Point(8, 56);
@@ -29,7 +30,6 @@ namespace Solririo.PRPExplorer
 			cmdGoTo.Click += new EventHandler(cmdGoTo_Click);
 			pnlProperties.Controls.Add(hexBox);
 			pnlProperties.Controls.Add(cmdGoTo);
-			ClientSize = new Size(616, 424);
 		}
 
 		public HexBox.HexBox Box

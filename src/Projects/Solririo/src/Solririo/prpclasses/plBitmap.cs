@@ -37,8 +37,8 @@ namespace Solririo.PRPExplorer.PRPClasses
 					int iReturnSize = 35;
 					if (ImageInfo.ImageFileFormat == ImageFileFormat.Jpg)
 						iReturnSize += ((JpgFlags & 0x0100) == 0) ? 0x0002 : 0x12;
-					else if (ImageInfo.Format != Format.A8R8G8B8)
-						iReturnSize++;
+					else
+						iReturnSize = (ImageInfo.Format != Format.A8R8G8B8) ? 33 : 32;
 					return iReturnSize; 
 				}
 			}
