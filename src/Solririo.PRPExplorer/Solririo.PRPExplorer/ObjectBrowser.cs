@@ -31,6 +31,7 @@ namespace Solririo.PRPExplorer
 
 		public ObjectBrowser(Hashtable pages, int pageId, SimpleRef current, short[] allowedTypes)
 		{
+			ClientSize = new Size(480, 368);
 			lstObjects = new ListBox();
 			cmdOK = new Button();
 			cmdCancel = new Button();
@@ -52,7 +53,6 @@ namespace Solririo.PRPExplorer
 			Controls.Add(cmdCancel);
 			AcceptButton = cmdOK;
 			CancelButton = cmdCancel;
-			ClientSize = new Size(480, 368);
 			Text = "Select Object";
 			StartPosition = FormStartPosition.CenterParent;
 

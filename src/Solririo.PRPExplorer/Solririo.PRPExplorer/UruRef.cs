@@ -31,6 +31,7 @@ namespace Solririo.PRPExplorer
 			cmdSelect.Width = 24;
 			cmdSelect.Text = "...";
 			cmdSelect.FlatStyle = FlatStyle.Flat;
+			cmdSelect.Font = new Font(Font.FontFamily, 6);
 			cmdSelect.Click += new EventHandler(cmdSelect_Click);
 			Controls.Add(lnkName);
 			Controls.Add(cmdSelect);
