@@ -81,6 +81,30 @@ namespace Solririo.Tests
 		}
 
 		[Fact]
+		public void FreedSpaceIsReusedWithoutOverlap()
+		{
+			string path = Sample();
+			PrpPage page = new PrpPage(path);
+			page.DeleteObject(0, "Teledahn_District_Shroom");
+			UruObject tiny = page.GetUnParsedObject(1, "Lamp");
+			tiny.ObjectDesc.ObjectName = new UruString("Tiny", 0);
+			tiny.ObjectData = new byte[] { 7 };
+			page.ReWrite(tiny);
+			UruObject door = page.GetUnParsedObject(1, "Door");
+			door.ObjectData = Enumerable.Range(1, 40).Select(i => (byte)i).ToArray();
+			page.ReWrite(door);
+			door.ObjectData = new byte[] { 9, 9 };
+			page.ReWrite(door);
+			page.Close();
+			page = new PrpPage(path);
+			Assert.Equal(new byte[] { 7 }, page.GetUnParsedObject(1, "Tiny").ObjectData);
+			Assert.Equal(new byte[] { 9, 9 }, page.GetUnParsedObject(1, "Door").ObjectData);
+			Assert.Equal(new byte[] { 4, 5 }, page.GetUnParsedObject(1, "Lamp").ObjectData);
+			Assert.Equal(3u, page.ObjectCount);
+			page.Close();
+		}
+
+		[Fact]
 		public void ExportThenImportIntoAnotherPage()
 		{
 			PrpPage from = new PrpPage(Sample());
