@@ -55,6 +55,16 @@ namespace Solririo.Tests
 			Assert.Equal(128 + 16, argb.Length);
 
 			Assert.Equal(Jpeg, ((plMipMap)page.GetObject(4, "Photo")).textureStream.ToArray());
+
+			// The header's size is what it writes, so an imported image is stored without slack.
+			foreach (string name in new[] { "DoorTex", "Argb", "Photo" })
+			{
+				plMipMap m = (plMipMap)page.GetObject(4, name);
+				object header = typeof(plBitmap).GetField("header", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(m);
+				int size = (int)header.GetType().GetProperty("Size").GetValue(header);
+				int image = (int)header.GetType().GetField("ImageSize").GetValue(header);
+				Assert.Equal(m.ObjectData.Length - image, size);
+			}
 			page.Close();
 		}
 
