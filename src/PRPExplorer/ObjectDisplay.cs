@@ -21,6 +21,7 @@ namespace Solririo.PRPExplorer
 		internal ArrayList subsets = new ArrayList();	// MeshSubset
 		internal Hashtable vb = new Hashtable();		// span + mesh index -> VertexBuffer
 		internal Hashtable ib = new Hashtable();		// span + mesh + surface index -> IndexBuffer
+		private Matrix model = Matrix.Identity;		// centres the object and turns it with the arc ball
 		private Vector3 min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
 		private Vector3 max = new Vector3(float.MinValue, float.MinValue, float.MinValue);
 
@@ -110,7 +111,7 @@ namespace Solririo.PRPExplorer
 			float ratio = (float)device.PresentationParameters.BackBufferWidth / device.PresentationParameters.BackBufferHeight;
 			device.Transform.Projection = Matrix.PerspectiveFovLH((float)(Math.PI / 4), ratio, radius / 100, radius * 10);
 			device.Transform.View = Matrix.LookAtLH(new Vector3(0, 0, -3 * radius), new Vector3(), new Vector3(0, 1, 0));
-			device.Transform.World1 = Matrix.Translation(-centre.X, -centre.Y, -centre.Z) * arcBall.RotationDeltaMatrix;
+			model = Matrix.Translation(-centre.X, -centre.Y, -centre.Z) * arcBall.RotationDeltaMatrix;
 		}
 
 		protected override void Render()
@@ -122,7 +123,7 @@ namespace Solririo.PRPExplorer
 			foreach (MeshSubset ss in subsets)
 			{
 				string meshKey = ss.Parent + ss.meshindex;
-				device.Transform.World = ss.transform[0] * device.Transform.World1;
+				device.Transform.World = ss.transform[0] * model;
 				device.SetStreamSource(0, (VertexBuffer)vb[meshKey], 0);
 				device.Indices = (IndexBuffer)ib[meshKey + ":" + ss.surfaceindex];
 				device.DrawIndexedPrimitives(PrimitiveType.TriangleList, 0, ss.vertoffset, ss.vertcount, ss.trioffset, ss.tricount / 3);
