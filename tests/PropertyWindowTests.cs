@@ -46,7 +46,7 @@ namespace Solririo.Tests
 		}
 
 		[Fact]
-		public void MaterialFlagIsWritten()
+		public void MaterialFlagAndLayersAreWritten()
 		{
 			string path = SamplePage();
 			PrpPage page = new PrpPage(path);
@@ -54,11 +54,12 @@ namespace Solririo.Tests
 			w.ReWrite = page.ReWrite;
 			Assert.Equal(new[] { "DoorLayer" }, ((RefList)Ui.Field(w, "LayRefs")).Refs.Select(r => r.ToString()));
 			Ui.Find<CheckBox>(w, "TwoSided").Checked = true;
+			Ui.Click(Ui.Field(w, "LayRefs"), "cmdRemoveRef_Click");
 			Ui.Apply(w);
 			page.Close();
 			hsGMaterial m = Reopen<hsGMaterial>(path, ObjectType.Material, "DoorMat");
 			Assert.Equal(hsGMaterial.hsGCompFlags.kCompTwoSided, m.CompFlags);
-			Assert.Equal("DoorLayer", m.Layers[0].ToString());
+			Assert.Empty(m.Layers);
 		}
 
 		[Fact]
@@ -66,10 +67,17 @@ namespace Solririo.Tests
 		{
 			string path = SamplePage();
 			PrpPage page = new PrpPage(path);
-			CoordinateInterfaceProp w = new CoordinateInterfaceProp((plCoordinateInterface)page.GetObject(0x15, "DoorCoord"), null);
+			Form parent = new Form { IsMdiContainer = true };
+			parent.Show();
+			CoordinateInterfaceProp w = new CoordinateInterfaceProp((plCoordinateInterface)page.GetObject(0x15, "DoorCoord"), parent);
 			w.ReWrite = page.ReWrite;
+			w.Show();
+			Application.DoEvents();
+			Panel pnl = (Panel)Ui.Field(w, "pnlProperties");
+			Assert.False(pnl.Bounds.IntersectsWith(((Control)Ui.Field(w, "cmdApply")).Parent.Bounds));
 			((TextBox[,])Ui.Field(w, "txtMA"))[0, 3].Text = "12.5";
 			Ui.Apply(w);
+			parent.Close();
 			page.Close();
 			plCoordinateInterface ci = Reopen<plCoordinateInterface>(path, ObjectType.CoordinateInterface, "DoorCoord");
 			Assert.Equal(12.5f, ci.Matrices[0, 0, 0, 3]);
@@ -89,6 +97,7 @@ namespace Solririo.Tests
 			ViewFaceProp face = new ViewFaceProp((plViewFaceModifier)page.GetObject(0x40, "Face"), null);
 			Assert.Equal("00000800", ((TextBox)Ui.Field(face, "txtFlag")).Text);
 			Assert.Equal("1, 2, 3\n4, 5, 6", ((Label)Ui.Field(face, "label1")).Text);
+			Assert.Equal("1, 0, 0, 0\n0, 1, 0, 0\n0, 0, 1, 0\n0, 0, 0, 1", ((Label)Ui.Field(face, "label2")).Text);
 			Assert.False(((Button)Ui.Field(logic, "cmdApply")).Enabled);
 			page.Close();
 		}

@@ -92,8 +92,8 @@ namespace Solririo.Tests
 			w.ReWrite = page.ReWrite;
 			w.Show();
 			TextBox file = (TextBox)Ui.Field(w, "File");
-			Assert.Equal("xDoor.py", file.Text);
-			file.Text = "xDoorNew.py";
+			Assert.Equal("xDoor", file.Text);
+			file.Text = "xDoorNew";
 			Ui.Click(w, "Remove_Click");
 			Ui.Click(w, "AddBool_Click");
 			PyParamControl added = ((System.Collections.Generic.List<PyParamControl>)Ui.Field(w, "Params")).Last();
@@ -105,7 +105,7 @@ namespace Solririo.Tests
 
 			page = new PrpPage(path);
 			plPythonFileMod pfm = (plPythonFileMod)page.GetObject(0xA2, "cPythDoor");
-			Assert.Equal("xDoorNew.py", pfm.PyFile.Text);
+			Assert.Equal("xDoorNew", pfm.PyFile.Text);
 			Assert.Equal("Logic", pfm.Receivers[0].ToString());
 			Assert.Equal(new[] { 1, 7 }, pfm.Params.Select(p => p.ID));
 			Assert.Equal(new[] { plPythonParameter.valueType.kInt, plPythonParameter.valueType.kBoolean }, pfm.Params.Select(p => p.Type).ToArray());
@@ -133,6 +133,9 @@ namespace Solririo.Tests
 			Ui.Click(w, "Open_Click");
 			editor = Application.OpenForms.OfType<Form1>().Last();
 			Assert.Equal("def x():\n    pass\n", editor.ScriptText.Replace("\r", ""));
+			RichTextBox text = (RichTextBox)Ui.Field(editor, "txtScript");
+			text.Select(0, 3);
+			Assert.Equal(System.Drawing.Color.Blue.ToArgb(), text.SelectionColor.ToArgb());
 			editor.Close();
 			page.Close();
 		}

@@ -521,7 +521,7 @@ namespace Solririo.Tests
 				Obj(ObjectType.MipMap, "DoorTex", MipMap(1, 1, 4, 4, 1, new byte[8])),
 				Obj(ObjectType.SoundBuffer, "Wind.ogg", SoundBuffer("Wind.ogg", 22050)),
 				Obj(ObjectType.Win32StaticSound, "WindSound", Win32Sound()),
-				Obj(ObjectType.PythonFileMod, "cPythDoor", PythonFileMod("xDoor.py", "Logic")),
+				Obj(ObjectType.PythonFileMod, "cPythDoor", PythonFileMod("xDoor", "Logic")),
 			};
 		}
 

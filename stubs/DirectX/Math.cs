@@ -74,6 +74,12 @@ namespace Microsoft.DirectX
 			get { return new SN.Matrix4x4(M11, M12, M13, M14, M21, M22, M23, M24, M31, M32, M33, M34, M41, M42, M43, M44); }
 		}
 
+		public override string ToString()
+		{
+			return M11 + ", " + M12 + ", " + M13 + ", " + M14 + "\n" + M21 + ", " + M22 + ", " + M23 + ", " + M24 + "\n"
+				+ M31 + ", " + M32 + ", " + M33 + ", " + M34 + "\n" + M41 + ", " + M42 + ", " + M43 + ", " + M44;
+		}
+
 		public static Matrix Identity { get { return new Matrix(SN.Matrix4x4.Identity); } }
 
 		public static Matrix operator *(Matrix a, Matrix b) { return new Matrix(a.N * b.N); }

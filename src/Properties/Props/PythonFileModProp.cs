@@ -93,19 +93,19 @@ namespace Solririo.PRPExplorer
         private void Open_Click(object sender, EventArgs e)
         {
             if (System.IO.File.Exists(MainForm.m_WorkingDir +
-                @"\Python\src\" + this.File.Text))
+                @"\Python\src\" + this.File.Text + ".py"))
             {
                 Form1 frm = new Form1(MainForm.m_WorkingDir +
-                    @"\Python\src\" + this.File.Text, "py.syntax");
+                    @"\Python\src\" + this.File.Text + ".py", "py.syntax");
                 frm.Show();
             }
             else if (System.IO.File.Exists(MainForm.m_WorkingDir +
-                @"\Python\src\" + this.File.Text + "c"))
+                @"\Python\src\" + this.File.Text + ".pyc"))
             {
                 Python py = new Python();
-                py.Decompyle(MainForm.m_WorkingDir + @"\Python\src\" + this.File.Text + "c");
+                py.Decompyle(MainForm.m_WorkingDir + @"\Python\src\" + this.File.Text + ".pyc");
                 Form1 frm = new Form1(MainForm.m_WorkingDir +
-                    @"\Python\src\" + this.File.Text, "py.syntax");
+                    @"\Python\src\" + this.File.Text + ".py", "py.syntax");
                 frm.Show();
             }
             else

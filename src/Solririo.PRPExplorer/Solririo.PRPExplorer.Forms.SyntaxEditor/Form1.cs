@@ -36,14 +36,21 @@ namespace Solririo.PRPExplorer.Forms.SyntaxEditor
 			Text = Path.GetFileName(file);
 
 			if (!Path.IsPathRooted(syntaxFile))
-				syntaxFile = Path.Combine(Application.StartupPath, syntaxFile);
+				syntaxFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, syntaxFile);
 			if (File.Exists(syntaxFile))
 				foreach (string word in File.ReadAllLines(syntaxFile))
 					if (word.Trim().Length > 0)
 						keywords.Add(word.Trim());
 			txtScript.Text = File.ReadAllText(file);
+			txtScript.Modified = false;
+		}
+
+		// The colours are set once the text box has its window; before, they are lost.
+		protected override void OnLoad(EventArgs e)
+		{
 			Colour();
 			txtScript.Modified = false;
+			base.OnLoad(e);
 		}
 
 		public string ScriptText

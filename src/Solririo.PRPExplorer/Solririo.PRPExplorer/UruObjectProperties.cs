@@ -97,6 +97,12 @@ namespace Solririo.PRPExplorer
 				FillInName(mObject.ObjectDesc, out age, out page);
 				lblPage.Text = "Age: " + age + "    Page: " + page;
 			}
+			// A window that undocks pnlProperties sizes it to the whole window: make room for the buttons.
+			if (pnlProperties.Dock == DockStyle.None)
+			{
+				pnlProperties.Dock = DockStyle.Fill;
+				ClientSize = new Size(ClientSize.Width, ClientSize.Height + pnlButtons.Height);
+			}
 			base.OnLoad(e);
 		}
 

@@ -342,6 +342,13 @@ namespace Solririo.PRPExplorer
 
         // Event Handlers
 
+        protected override void cmdApply_Click(object sender, System.EventArgs e)
+        {
+            myMaterial.Layers = LayRefs.Refs;
+            myMaterial.LightMaps = PigRefs.Refs;
+            base.cmdApply_Click(sender, e);
+        }
+
         void Refs_ObjectChanged(UruObjectDesc uod)
         {
             // Called when a reference was changed.
