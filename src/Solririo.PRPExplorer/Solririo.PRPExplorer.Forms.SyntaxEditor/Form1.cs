@@ -42,7 +42,6 @@ namespace Solririo.PRPExplorer.Forms.SyntaxEditor
 					if (word.Trim().Length > 0)
 						keywords.Add(word.Trim());
 			txtScript.Text = File.ReadAllText(file);
-			txtScript.Modified = false;
 		}
 
 		// The colours are set once the text box has its window; before, they are lost.
