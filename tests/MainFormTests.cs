@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -70,6 +71,34 @@ namespace Solririo.Tests
 			((PrpPage)MainForm.prpIDs[PageId]).Close();
 			Assert.Equal(new[] { "Front Door" }, new PrpPage(Path.Combine(root, "dat", "Teledahn_District_Shroom.prp")).GetObjectNames(1));
 			form.Dispose();
+		}
+
+		[Fact]
+		public void PyPrpConfigurationSavesScriptThatPythonCompiles()
+		{
+			string dir = Path.GetDirectoryName(Temp("x"));
+			string scripts = Path.Combine(dir, "C:", "Program Files", "Blender Foundation", "Blender", ".blender", "scripts");
+			Directory.CreateDirectory(scripts);
+			string config = Path.Combine(scripts, "alcconfig.py");
+			File.WriteAllText(config, "");
+			string cwd = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = dir;
+			try
+			{
+				Ui.Click(new PyPRPConfig(), "btnSave_Click");
+			}
+			finally
+			{
+				Environment.CurrentDirectory = cwd;
+			}
+			Assert.Contains("def alcGetDBGLevel():", File.ReadAllText(config));
+			ProcessStartInfo compile = new ProcessStartInfo("python3", "-c \"import sys; compile(open(sys.argv[1]).read(), 'alcconfig.py', 'exec')\" \"" + config + "\"");
+			compile.UseShellExecute = false;
+			compile.RedirectStandardError = true;
+			Process python = Process.Start(compile);
+			string error = python.StandardError.ReadToEnd();
+			python.WaitForExit();
+			Assert.True(python.ExitCode == 0, error);
 		}
 
 		[Fact]

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Linq;
 using System.Windows.Forms;
 using Solririo.PRPExplorer;
+using Solririo.PRPExplorer.Controls;
 using Solririo.PRPExplorer.PRPClasses;
 using Xunit;
 using static Solririo.UruPrpUtils;
@@ -75,7 +76,12 @@ namespace Solririo.Tests
 			Application.DoEvents();
 			Panel pnl = (Panel)Ui.Field(w, "pnlProperties");
 			Assert.False(pnl.Bounds.IntersectsWith(((Control)Ui.Field(w, "cmdApply")).Parent.Bounds));
-			((TextBox[,])Ui.Field(w, "txtMA"))[0, 3].Text = "12.5";
+			TextBox[,] ma = (TextBox[,])Ui.Field(w, "txtMA");
+			ma[0, 0].Text = "";
+			Assert.Equal(1, Ui.ClickAnsweringMessages((Button)Ui.Field(w, "cmdApply")));
+			Assert.Equal(1, Ui.ClickAnsweringMessages((Button)Ui.Field(w, "cmdCreateInverted1")));
+			ma[0, 0].Text = "1";
+			ma[0, 3].Text = "12.5";
 			Ui.Apply(w);
 			parent.Close();
 			page.Close();
@@ -83,6 +89,40 @@ namespace Solririo.Tests
 			Assert.Equal(12.5f, ci.Matrices[0, 0, 0, 3]);
 			Assert.Equal(12.5f, ci.Matrices[1, 0, 0, 3]);
 			Assert.Equal("Door", ci.SceneObject.ToString());
+		}
+
+		[Fact]
+		public void LayerStateIsWrittenWholeFromEveryTab()
+		{
+			// Blend alpha and no vertex alpha, clamp U, no shade, no Z write, two sided.
+			string path = Write(Temp("Teledahn_District_Shroom.prp"), "Teledahn", "Shroom", SampleObjects().Concat(new[] {
+				Obj(ObjectType.Layer, "Glass", Layer("DoorTex", 0x10002, 0x1, 0x40, 0x10, 0x4)),
+			}));
+			PrpPage page = new PrpPage(path);
+			LayerProp w = new LayerProp((plLayer)page.GetObject(6, "Glass"), null);
+			w.ReWrite = page.ReWrite;
+			foreach (string box in new[] { "BlendAdd", "BlendMask", "BlendAlphaAdd", "ClampTexture" })
+				Assert.False(Ui.Find<CheckBox>(w, box).Checked, box);
+			Ui.Find<CheckBox>(w, "ZClearZ").Checked = true;
+			Assert.True(((Button)Ui.Field(w, "cmdApply")).Enabled);
+			Ui.Apply(w);
+			page.Close();
+			hsGMatState written = Reopen<plLayer>(path, ObjectType.Layer, "Glass").State;
+			Assert.Equal(new uint[] { 0x10002, 0x1, 0x40, 0x14, 0x4 }, Flags(written));
+
+			// The designer's control reports its boxes too, and a new state clears the boxes of the last.
+			GMatStateControl control = new GMatStateControl();
+			int changes = 0;
+			control.StateChanged += delegate { changes++; };
+			control.GMatState = written;
+			Assert.NotEqual(0, changes);
+			control.GMatState = new hsGMatState();
+			Assert.Equal(new uint[5], Flags(control.GMatState));
+		}
+
+		static uint[] Flags(hsGMatState s)
+		{
+			return new[] { (uint)s.BlendFlags, (uint)s.ClampFlags, (uint)s.ShadeFlags, (uint)s.ZFlags, (uint)s.MiscFlags };
 		}
 
 		[Fact]

@@ -166,5 +166,14 @@ namespace Solririo.Tests
 			File.WriteAllBytes(junk, new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 });
 			Assert.Throws<InvalidDataException>(() => new PrpPage(junk));
 		}
+
+		[Fact]
+		public void PageIdSplitsIntoPrefixAndIndexAndBack()
+		{
+			PageID id = 0x05123456;
+			Assert.Equal(0x123456, id.SeqPrefix);
+			Assert.Equal(5, id.PageIndex);
+			Assert.Equal(0x05123456, (int)id);
+		}
 	}
 }

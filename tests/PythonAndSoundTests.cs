@@ -97,7 +97,12 @@ namespace Solririo.Tests
 			Ui.Click(w, "Remove_Click");
 			Ui.Click(w, "AddBool_Click");
 			PyParamControl added = ((System.Collections.Generic.List<PyParamControl>)Ui.Field(w, "Params")).Last();
+			int seen = 0;
+			added.ObjectChanged += s => seen = ((PyParamControl)s).Param.ID;
 			((TextBox)Ui.Field(added, "ArgID")).Text = "7";
+			Assert.Equal(7, seen);
+			PyParamControl negative = new PyParamControl(new plPythonParameter { ID = 3, Param = new plPythonParameter.ParamEncapsulator(-2.5f) });
+			Assert.Equal(-2.5m, ((NumericUpDown)Ui.Field(negative, "FloatInput")).Value);
 			((ComboBox)Ui.Field(added, "BoolInput")).SelectedItem = bool.TrueString;
 			Ui.Apply(w);
 			w.Close();

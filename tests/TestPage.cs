@@ -109,13 +109,14 @@ namespace Solririo.Tests
 			});
 		}
 
-		public static byte[] Layer(string texture)
+		public static byte[] Layer(string texture, params uint[] state)
 		{
 			return Data(w =>
 			{
 				w.Write(0);
 				Ref(w, ObjectType.Layer, null);
-				w.Write(new byte[20]);
+				foreach (uint flags in state.Length > 0 ? state : new uint[5])
+					w.Write(flags);
 				Identity(w);
 				Floats(w, 1, 1, 1, 1, 0, 0, 0, 1, 0.5f, 0.5f, 0.5f, 1, 0, 0, 0, 1);
 				w.Write(0);

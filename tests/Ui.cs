@@ -30,6 +30,25 @@ namespace Solririo.Tests
 			Click(w, "cmdApply_Click");
 		}
 
+		/// <summary>Clicks a button, closes the message boxes the click shows, and counts them.</summary>
+		public static int ClickAnsweringMessages(Button button)
+		{
+			int shown = 0;
+			Timer answer = new Timer { Interval = 50 };
+			answer.Tick += delegate
+			{
+				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+				{
+					box.Close();
+					shown++;
+				}
+			};
+			answer.Start();
+			button.PerformClick();
+			answer.Stop();
+			return shown;
+		}
+
 		public static object Field(object target, string name)
 		{
 			return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);

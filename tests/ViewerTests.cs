@@ -108,7 +108,26 @@ namespace Solririo.Tests
 			Assert.Equal(new[] { 0f, 1f, 0f }, vertices.Select(v => v.X));
 			Assert.Equal(new short[] { 0, 1, 2 }, (short[])((IndexBuffer)d.ib.Values.Cast<object>().Single()).Data);
 			d.Render3DEnvironment();
+			Matrix still = (Matrix)Ui.Field(d, "model");
+			// A drag, then one back: the second turn starts where the first ended, so the two undo each other.
+			Control panel = (Control)Ui.Field(d, "RenderPanel");
+			foreach (int[] drag in new[] { new[] { 40, 60 }, new[] { 60, 40 } })
+			{
+				Mouse(panel, "OnMouseDown", drag[0]);
+				Mouse(panel, "OnMouseMove", drag[1]);
+				Mouse(panel, "OnMouseUp", drag[1]);
+			}
+			d.Render3DEnvironment();
+			Matrix turned = (Matrix)Ui.Field(d, "model");
+			Assert.Equal(still.M11, turned.M11, 4);
+			Assert.Equal(still.M13, turned.M13, 4);
 			page.Close();
+		}
+
+		static void Mouse(Control c, string handler, int x)
+		{
+			typeof(Control).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, 30, 0) });
 		}
 
 		[Fact]
@@ -117,7 +136,8 @@ namespace Solririo.Tests
 			PrpPage page = Page();
 			AgeViewer viewer = new AgeViewer(Parent());
 			Assert.True(viewer.InitializeGraphics((plSceneNode)page.GetObject(0, "Teledahn_District_Shroom")));
-			Assert.Single((ArrayList)Ui.Field(viewer, "subset"));
+			object subset = ((ArrayList)Ui.Field(viewer, "subset")).Cast<object>().Single();
+			Assert.Equal(0, ((IComparer)Ui.Field(viewer, "scomp")).Compare(subset, subset));
 			Assert.Single((Hashtable)Ui.Field(viewer, "tex"));
 			Assert.Single((Hashtable)Ui.Field(viewer, "mtrl"));
 			viewer.Render3DEnvironment();

@@ -35,8 +35,7 @@ namespace Solririo.PRPExplorer.PRPClasses
 			strm.Seek(0, SeekOrigin.Begin);
 			byte[] prefix = r.ReadBytes(3);
 			PageID pgid;
-			string buffer = prefix[0].ToString() + prefix[1].ToString() + prefix[2].ToString();
-			pgid.SeqPrefix = System.Convert.ToInt32(buffer);
+			pgid.SeqPrefix = prefix[0] | prefix[1] << 8 | prefix[2] << 16;
 			pgid.PageIndex = r.ReadSByte();
 			r.Close();
 			w.Close();
@@ -51,7 +50,7 @@ namespace Solririo.PRPExplorer.PRPClasses
 			BinaryReader r = new BinaryReader(strm);
 
 			// strm is a little-endian stream...
-			byte[]prefix = System.Convert.FromBase64String(pgid.SeqPrefix.ToString());
+			byte[]prefix = System.BitConverter.GetBytes(pgid.SeqPrefix);
 			w.Write(prefix[0]);
 			w.Write(prefix[1]);
 			w.Write(prefix[2]);

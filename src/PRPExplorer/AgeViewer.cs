@@ -841,10 +841,7 @@ namespace Solririo.PRPExplorer
 				{
 					if (blndy)
 					{
-						if (((MeshSubset)x).distance > ((MeshSubset)y).distance)
-							return -1;
-						else
-							return 1;
+						return ((MeshSubset)y).distance.CompareTo(((MeshSubset)x).distance);
 					}
 					else
 						return 1;
@@ -853,10 +850,7 @@ namespace Solririo.PRPExplorer
 				{
 					if (blndy)
 						return -1;
-					if (((MeshSubset)x).distance > ((MeshSubset)y).distance)
-						return -1;
-					else
-						return 1;
+					return ((MeshSubset)y).distance.CompareTo(((MeshSubset)x).distance);
 				}
 			}
 			#endregion

@@ -187,7 +187,8 @@ namespace Solririo.PRPExplorer
 	/// </summary>
 	public struct UruTexVertex
 	{
-		public const VertexFormats Format = VertexFormats.PositionBlend1 | VertexFormats.Normal | VertexFormats.Diffuse | VertexFormats.Texture1;
+		// The texture coordinate has three floats (D3DFVF_TEXCOORDSIZE3(0)), as the struct holds.
+		public const VertexFormats Format = VertexFormats.PositionBlend1 | VertexFormats.Normal | VertexFormats.Diffuse | VertexFormats.Texture1 | (VertexFormats)0x10000;
 		public float X, Y, Z;
 		public float Blend;
 		public float Nx, Ny, Nz;

@@ -22,6 +22,7 @@ namespace Solririo.PRPExplorer
 		internal Hashtable vb = new Hashtable();		// span + mesh index -> VertexBuffer
 		internal Hashtable ib = new Hashtable();		// span + mesh + surface index -> IndexBuffer
 		private Matrix model = Matrix.Identity;		// centres the object and turns it with the arc ball
+		private Matrix turn = Matrix.Identity;		// the turns of the drags that have ended
 		private Vector3 min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
 		private Vector3 max = new Vector3(float.MinValue, float.MinValue, float.MinValue);
 
@@ -31,6 +32,7 @@ namespace Solririo.PRPExplorer
 			RenderPanel.Dock = DockStyle.Fill;
 			RenderPanel.Paint += new PaintEventHandler(RenderPanel_Paint);
 			RenderPanel.MouseMove += new MouseEventHandler(RenderPanel_MouseMove);
+			RenderPanel.MouseUp += new MouseEventHandler(RenderPanel_MouseUp);
 			Controls.Add(RenderPanel);
 			ClientSize = new Size(400, 300);
 			if (parent != null && parent.IsMdiContainer)
@@ -111,7 +113,7 @@ namespace Solririo.PRPExplorer
 			float ratio = (float)device.PresentationParameters.BackBufferWidth / device.PresentationParameters.BackBufferHeight;
 			device.Transform.Projection = Matrix.PerspectiveFovLH((float)(Math.PI / 4), ratio, radius / 100, radius * 10);
 			device.Transform.View = Matrix.LookAtLH(new Vector3(0, 0, -3 * radius), new Vector3(), new Vector3(0, 1, 0));
-			model = Matrix.Translation(-centre.X, -centre.Y, -centre.Z) * arcBall.RotationDeltaMatrix;
+			model = Matrix.Translation(-centre.X, -centre.Y, -centre.Z) * turn * arcBall.RotationDeltaMatrix;
 		}
 
 		protected override void Render()
@@ -148,6 +150,12 @@ namespace Solririo.PRPExplorer
 		{
 			if (e.Button != MouseButtons.None)
 				RenderPanel.Invalidate();
+		}
+
+		private void RenderPanel_MouseUp(object sender, MouseEventArgs e)
+		{
+			turn *= arcBall.RotationDeltaMatrix;
+			arcBall.ClearDelta();
 		}
 	}
 

@@ -252,7 +252,7 @@ namespace Solririo.PRPExplorer.Controls
             this.ArgID.Size = new System.Drawing.Size(27, 20);
             this.ArgID.TabIndex = 0;
             this.ArgID.Text = "0";
-            this.ArgID.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.KeyPress);
+            this.ArgID.TextChanged += new System.EventHandler(this.KeyPress);
             // 
             // StrIntInput
             // 
@@ -261,12 +261,14 @@ namespace Solririo.PRPExplorer.Controls
             this.StrIntInput.Size = new System.Drawing.Size(248, 20);
             this.StrIntInput.TabIndex = 2;
             this.StrIntInput.Visible = false;
-            this.StrIntInput.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.KeyPress);
+            this.StrIntInput.TextChanged += new System.EventHandler(this.KeyPress);
             // 
             // FloatInput
             // 
             this.FloatInput.DecimalPlaces = 4;
             this.FloatInput.Location = new System.Drawing.Point(40, 4);
+            this.FloatInput.Maximum = decimal.MaxValue;
+            this.FloatInput.Minimum = decimal.MinValue;
             this.FloatInput.Name = "FloatInput";
             this.FloatInput.Size = new System.Drawing.Size(77, 20);
             this.FloatInput.TabIndex = 3;
@@ -334,7 +336,7 @@ namespace Solririo.PRPExplorer.Controls
             { }
         }
 
-        private void KeyPress(object sender, KeyPressEventArgs e)
+        private void KeyPress(object sender, EventArgs e)
         {
             try
             {

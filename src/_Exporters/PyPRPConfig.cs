@@ -439,7 +439,7 @@ namespace Solririo
             {
                 writer.Write("0\n\n");
             }
-            writer.Write("#Set debug level\ndebug_level = 3\n\n#refresh?\nrefresh = 1\n\n#--------------------------------------------#\n\nver0=5\nver2=11\n\nif game_version.lower() in [\"uu\",\"live\"]:\tver0=5\n\tver2=11\nelif game_version.lower() in [\"m5\",]:\n\tver0=6\nelse: #tpots\n\tver0=5\n\tver2=12\n\ntry:\n\tfrom alcmyconfig import *\nexcept ImportError:\n\tpass\n\nimport sys\n\ndef startup():\tglobal path\n\tfor p in path:\n\t\tsys.path.append(p)\n\ndef alcGetDBGLevel():\n\tglobal debug_level\n\treturn debug_level");
+            writer.Write("#Set debug level\ndebug_level = 3\n\n#refresh?\nrefresh = 1\n\n#--------------------------------------------#\n\nver0=5\nver2=11\n\nif game_version.lower() in [\"uu\",\"live\"]:\n\tver0=5\n\tver2=11\nelif game_version.lower() in [\"m5\",]:\n\tver0=6\nelse: #tpots\n\tver0=5\n\tver2=12\n\ntry:\n\tfrom alcmyconfig import *\nexcept ImportError:\n\tpass\n\nimport sys\n\ndef startup():\n\tglobal path\n\tfor p in path:\n\t\tsys.path.append(p)\n\ndef alcGetDBGLevel():\n\tglobal debug_level\n\treturn debug_level");
             writer.Close();
             stream.Close();
             base.Close();

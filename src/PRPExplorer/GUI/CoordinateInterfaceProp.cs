@@ -264,7 +264,7 @@ namespace Solririo.PRPExplorer
             this.cmdCreateInverted1.TabIndex = 15;
             this.cmdCreateInverted1.Text = "Invert matrix from 1A into 1B";
             this.cmdCreateInverted1.Size = new System.Drawing.Size(200, 24);
-            this.cmdCreateInverted1.Click += new System.EventHandler(this.cmdCreateInverted1_Click);
+            this.cmdCreateInverted1.Click += WithNumberCheck(this.cmdCreateInverted1_Click);
             // 
             // cmdCreateInverted2
             // 
@@ -273,7 +273,7 @@ namespace Solririo.PRPExplorer
             this.cmdCreateInverted2.TabIndex = 15;
             this.cmdCreateInverted2.Text = "Invert matrix from 2A into 2B";
             this.cmdCreateInverted2.Size = new System.Drawing.Size(200, 24);
-            this.cmdCreateInverted2.Click += new System.EventHandler(this.cmdCreateInverted2_Click);
+            this.cmdCreateInverted2.Click += WithNumberCheck(this.cmdCreateInverted2_Click);
             // 
             // cmdCopySet1to2
             // 

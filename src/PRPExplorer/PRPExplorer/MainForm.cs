@@ -1160,7 +1160,7 @@ namespace Solririo.PRPExplorer
 		{
 			TreeNode Selected = trvPrp.SelectedNode;
 			TreeNode Parent = Selected.Parent;
-			ushort Type = Convert.ToUInt16(Parent.Text.Substring(Parent.Text.Length - 5, 4), 16);
+			ushort Type = ((NodeData)Selected.Tag).Type == TreeNodeTypes.SceneObject ? (ushort)1 : Convert.ToUInt16(Parent.Text.Substring(Parent.Text.Length - 5, 4), 16);
 			string Name = Selected.Text;
 			if( MessageBox.Show("Are you sure you want to delete the " + Parent.Text + ":" + Selected.Text + " object?\nThis cannot be undone.", "Confirm Delete",
 				MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes )

@@ -27,7 +27,7 @@ namespace Solririo.PRPExplorer.PRPClasses
 			kBlendInvertAlpha			= 0x00001000,
 			kBlendInvertColor			= 0x00002000,
 			kBlendAlphaMult				= 0x00004000,
-			kBlendAlphaAdd				= 0xffff8000,
+			kBlendAlphaAdd				= 0x00008000,
 			kBlendNoVtxAlpha			= 0x00010000,
 			kBlendNoTexColor			= 0x00020000,
 			kBlendNoTexAlpha			= 0x00040000,
@@ -69,7 +69,7 @@ namespace Solririo.PRPExplorer.PRPClasses
 			kMiscPerspProjection	= 0x00002000,
 			kMiscOrthoProjection	= 0x00004000,
 			kMiscProjection			= 0x00006000,
-			kMiscRestartPassHere	= 0xffff8000,
+			kMiscRestartPassHere	= 0x00008000,
 			kMiscBumpLayer			= 0x00010000,
 			kMiscBumpDu				= 0x00020000,
 			kMiscBumpDv				= 0x00040000,
@@ -98,7 +98,7 @@ namespace Solririo.PRPExplorer.PRPClasses
 			kShadeSpecularHighlight		= 0x00001000,
 			kShadeVertColShade			= 0x00002000,
 			kShadeInherit				= 0x00004000,
-			kShadeIgnoreVtxIllum		= 0xffff8000,
+			kShadeIgnoreVtxIllum		= 0x00008000,
 			kShadeEmissive				= 0x00010000,
 			kShadeReallyNoFog			= 0x00020000
 		}

@@ -154,7 +154,7 @@ namespace Solririo.PRPExplorer
 
 		protected override void cmdApply_Click(object sender, EventArgs e)
 		{
-			myLayer.State.BlendFlags = ctlState.GMatState.BlendFlags;
+			myLayer.State = ctlState.GMatState;
 			myLayer.Diffuse = Colour(txtDiffuse);
 			myLayer.Emissive = Colour(txtEmissive);
 			myLayer.Ambient = Colour(txtAmbient);

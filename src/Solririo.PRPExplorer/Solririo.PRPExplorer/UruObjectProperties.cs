@@ -63,7 +63,7 @@ namespace Solririo.PRPExplorer
 			cmdApply.Enabled = false;
 			cmdApply.Size = new Size(80, 24);
 			cmdApply.Dock = DockStyle.Right;
-			cmdApply.Click += new EventHandler(cmdApply_Click);
+			cmdApply.Click += WithNumberCheck(cmdApply_Click);
 			cmdClose.Text = "&Close";
 			cmdClose.Size = new Size(80, 24);
 			cmdClose.Dock = DockStyle.Right;
@@ -120,6 +120,25 @@ namespace Solririo.PRPExplorer
 			mObject.Create(new BinaryWriter(ms));
 			mObject.ObjectData = ms.ToArray();
 			WriteBack();
+		}
+
+		/// <summary>
+		/// Runs a button's handler; a box that holds no number, or too large a one, stops it
+		/// with a message before anything is written to the page.
+		/// </summary>
+		protected EventHandler WithNumberCheck(EventHandler handler)
+		{
+			return delegate(object sender, EventArgs e)
+			{
+				try
+				{
+					handler(sender, e);
+				}
+				catch (Exception ex) when (ex is FormatException || ex is OverflowException)
+				{
+					MessageBox.Show(this, "Please enter a number in each box.\n" + ex.Message, Text);
+				}
+			};
 		}
 
 		/// <summary>

@@ -113,6 +113,7 @@ namespace Solririo.PRPExplorer.Controls
 		{
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
+			HookChecks(this);
 		}
 
 		public GMatStateControl(Solririo.PRPExplorer.PRPClasses.hsGMatState gmat)
@@ -121,7 +122,7 @@ namespace Solririo.PRPExplorer.Controls
 			InitializeComponent();
 
 			SetGMatState(gmat);
-			HookChecks(BlendTabPage);
+			HookChecks(this);
 		}
 
 		public event EventHandler StateChanged;
@@ -142,25 +143,13 @@ namespace Solririo.PRPExplorer.Controls
 				return;
 
 			State = gmat;
+			foreach (TabPage page in GMatTabs.TabPages)
+				foreach (Control c in page.Controls)
+					((CheckBox)c).Checked = false;
 
 			#region Blend Flags
 
-			if (((gmat.BlendFlags & (Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendTest |
-				Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendAlpha |
-				Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendMult |
-				Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendAddColorTimesAlpha |
-				Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendAntiAlias |
-				Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendDetail |
-				Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendNoColor |
-				Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendMADD |
-				Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendDot3 |
-				Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendAddSigned |
-				Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendAddSigned2X |
-				Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendInvertAlpha |
-				Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendInvertColor |
-				Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendAlphaMult |
-				Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendAlphaAdd))) != 0)
-				BlendAdd.Checked = true;
+			if ((gmat.BlendFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendAdd) != 0) BlendAdd.Checked = true;
 
 			if ((gmat.BlendFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendAddColorTimesAlpha) != 0) BlendAddColorTimesAlpha.Checked = true;
 			if ((gmat.BlendFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendAddSigned) != 0) BlendAddSigned.Checked = true;
@@ -180,7 +169,7 @@ namespace Solririo.PRPExplorer.Controls
 			if ((gmat.BlendFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendInvertFinalColor) != 0) BlendInvertFinalColor.Checked = true;
 			if ((gmat.BlendFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendInvertVtxAlpha) != 0) BlendInvertVtxAlpha.Checked = true;
 			if ((gmat.BlendFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendMADD) != 0) BlendMADD.Checked = true;
-			if ((gmat.BlendFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendMask) != 0) BlendMask.Checked = true;
+			if ((gmat.BlendFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendMask) == Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendMask) BlendMask.Checked = true;
 			if ((gmat.BlendFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendMult) != 0) BlendMult.Checked = true;
 			if ((gmat.BlendFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendNoColor) != 0) BlendNoColor.Checked = true;
 			if ((gmat.BlendFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendNoTexAlpha) != 0) BlendNoTexAlpha.Checked = true;
@@ -194,7 +183,7 @@ namespace Solririo.PRPExplorer.Controls
 
 			#region Clamp Flags
 
-			if ((gmat.ClampFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatClampFlags.kClampTexture) != 0) ClampTexture.Checked = true;
+			if ((gmat.ClampFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatClampFlags.kClampTexture) == Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatClampFlags.kClampTexture) ClampTexture.Checked = true;
 			if ((gmat.ClampFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatClampFlags.kClampTextureU) != 0) ClampTextureU.Checked = true;
 			if ((gmat.ClampFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatClampFlags.kClampTextureV) != 0) ClampTextureV.Checked = true;
 
@@ -202,15 +191,15 @@ namespace Solririo.PRPExplorer.Controls
 
 			#region Misc Flags
 
-			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kAllMiscFlags) != 0) MiscAllMiscFlags.Checked = true;
-			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscAdjust) != 0) MiscAdjust.Checked = true;
+			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kAllMiscFlags) == Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kAllMiscFlags) MiscAllMiscFlags.Checked = true;
+			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscAdjust) == Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscAdjust) MiscAdjust.Checked = true;
 			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscAdjustCylinder) != 0) MiscAdjustCylinder.Checked = true;
 			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscAdjustPlane) != 0) MiscAdjustPlane.Checked = true;
 			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscAdjustSphere) != 0) MiscAdjustSphere.Checked = true;
 			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscBindMask) != 0) MiscBindMask.Checked = true;
 			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscBindNext) != 0) MiscBindNext.Checked = true;
 			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscBindSkip) != 0) MiscBindSkip.Checked = true;
-			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscBumpChans) != 0) MiscBumpChans.Checked = true;
+			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscBumpChans) == Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscBumpChans) MiscBumpChans.Checked = true;
 			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscBumpDu) != 0) MiscBumpDu.Checked = true;
 			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscBumpDv) != 0) MiscBumpDv.Checked = true;
 			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscBumpDw) != 0) MiscBumpDw.Checked = true;
@@ -222,7 +211,7 @@ namespace Solririo.PRPExplorer.Controls
 			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscNoShadowAlpha) != 0) MiscNoShadowAlpha.Checked = true;
 			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscOrthoProjection) != 0) MiscOrthoProjection.Checked = true;
 			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscPerspProjection) != 0) MiscPerspProjection.Checked = true;
-			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscProjection) != 0) MiscProjection.Checked = true;
+			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscProjection) == Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscProjection) MiscProjection.Checked = true;
 			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscRestartPassHere) != 0) MiscRestartPassHere.Checked = true;
 			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscTroubledLoner) != 0) MiscTroubledLoner.Checked = true;
 			if ((gmat.MiscFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscTwoSided) != 0) MiscTwoSided.Checked = true;
@@ -259,7 +248,7 @@ namespace Solririo.PRPExplorer.Controls
 			if ((gmat.ZFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatZFlags.kZClearZ) != 0) ZClearZ.Checked = true;
 			if ((gmat.ZFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatZFlags.kZIncLayer) != 0) ZIncLayer.Checked = true;
 			if ((gmat.ZFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatZFlags.kZLODBias) != 0) ZLODBias.Checked = true;
-			if ((gmat.ZFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatZFlags.kZMask) != 0) ZMask.Checked = true;
+			if ((gmat.ZFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatZFlags.kZMask) == Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatZFlags.kZMask) ZMask.Checked = true;
 			if ((gmat.ZFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatZFlags.kZNoZRead) != 0) ZNoZRead.Checked = true;
 			if ((gmat.ZFlags & Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatZFlags.kZNoZWrite) != 0) ZNoZWrite.Checked = true;
 
@@ -300,6 +289,79 @@ namespace Solririo.PRPExplorer.Controls
 			if (BlendRevSubtract.Checked) ret.BlendFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendRevSubtract;
 			if (BlendSubtract.Checked) ret.BlendFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendSubtract;
 			if (BlendTest.Checked) ret.BlendFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatBlendFlags.kBlendTest;
+
+			#endregion
+
+			#region Clamp Flags
+
+			if (ClampTexture.Checked) ret.ClampFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatClampFlags.kClampTexture;
+			if (ClampTextureU.Checked) ret.ClampFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatClampFlags.kClampTextureU;
+			if (ClampTextureV.Checked) ret.ClampFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatClampFlags.kClampTextureV;
+
+			#endregion
+
+			#region Misc Flags
+
+			if (MiscAllMiscFlags.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kAllMiscFlags;
+			if (MiscAdjust.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscAdjust;
+			if (MiscAdjustCylinder.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscAdjustCylinder;
+			if (MiscAdjustPlane.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscAdjustPlane;
+			if (MiscAdjustSphere.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscAdjustSphere;
+			if (MiscBindMask.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscBindMask;
+			if (MiscBindNext.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscBindNext;
+			if (MiscBindSkip.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscBindSkip;
+			if (MiscBumpChans.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscBumpChans;
+			if (MiscBumpDu.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscBumpDu;
+			if (MiscBumpDv.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscBumpDv;
+			if (MiscBumpDw.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscBumpDw;
+			if (MiscBumpLayer.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscBumpLayer;
+			if (MiscCam2Screen.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscCam2Screen;
+			if (MiscDrawAsSplats.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscDrawAsSplats;
+			if (MiscDrawMeshOutlines.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscDrawMeshOutlines;
+			if (MiscLightMap.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscLightMap;
+			if (MiscNoShadowAlpha.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscNoShadowAlpha;
+			if (MiscOrthoProjection.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscOrthoProjection;
+			if (MiscPerspProjection.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscPerspProjection;
+			if (MiscProjection.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscProjection;
+			if (MiscRestartPassHere.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscRestartPassHere;
+			if (MiscTroubledLoner.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscTroubledLoner;
+			if (MiscTwoSided.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscTwoSided;
+			if (MiscUseReflectionXform.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscUseReflectionXform;
+			if (MiscUseRefractionXform.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscUseRefractionXform;
+			if (MiscWireFrame.Checked) ret.MiscFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatMiscFlags.kMiscWireFrame;
+
+			#endregion
+
+			#region Shade Flags
+
+			if (ShadeBlack.Checked) ret.ShadeFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatShadeFlags.kShadeBlack;
+			if (ShadeEmissive.Checked) ret.ShadeFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatShadeFlags.kShadeEmissive;
+			if (ShadeEnvironMap.Checked) ret.ShadeFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatShadeFlags.kShadeEnvironMap;
+			if (ShadeIgnoreVtxIllum.Checked) ret.ShadeFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatShadeFlags.kShadeIgnoreVtxIllum;
+			if (ShadeInherit.Checked) ret.ShadeFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatShadeFlags.kShadeInherit;
+			if (ShadeNoFog.Checked) ret.ShadeFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatShadeFlags.kShadeNoFog;
+			if (ShadeNoProjectors.Checked) ret.ShadeFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatShadeFlags.kShadeNoProjectors;
+			if (ShadeNoShade.Checked) ret.ShadeFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatShadeFlags.kShadeNoShade;
+			if (ShadeReallyNoFog.Checked) ret.ShadeFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatShadeFlags.kShadeReallyNoFog;
+			if (ShadeSoftShadow.Checked) ret.ShadeFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatShadeFlags.kShadeSoftShadow;
+			if (ShadeSpecular.Checked) ret.ShadeFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatShadeFlags.kShadeSpecular;
+			if (ShadeSpecularAlpha.Checked) ret.ShadeFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatShadeFlags.kShadeSpecularAlpha;
+			if (ShadeSpecularColor.Checked) ret.ShadeFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatShadeFlags.kShadeSpecularColor;
+			if (ShadeSpecularHighlight.Checked) ret.ShadeFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatShadeFlags.kShadeSpecularHighlight;
+			if (ShadeVertColShade.Checked) ret.ShadeFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatShadeFlags.kShadeVertColShade;
+			if (ShadeVertexShade.Checked) ret.ShadeFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatShadeFlags.kShadeVertexShade;
+			if (ShadeWhite.Checked) ret.ShadeFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatShadeFlags.kShadeWhite;
+
+			#endregion
+
+			#region Z Flags
+
+			if (ZClearZ.Checked) ret.ZFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatZFlags.kZClearZ;
+			if (ZIncLayer.Checked) ret.ZFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatZFlags.kZIncLayer;
+			if (ZLODBias.Checked) ret.ZFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatZFlags.kZLODBias;
+			if (ZMask.Checked) ret.ZFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatZFlags.kZMask;
+			if (ZNoZRead.Checked) ret.ZFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatZFlags.kZNoZRead;
+			if (ZNoZWrite.Checked) ret.ZFlags |= Solririo.PRPExplorer.PRPClasses.hsGMatState.hsGMatZFlags.kZNoZWrite;
 
 			#endregion
 
