@@ -132,11 +132,11 @@ namespace Solririo.Tests
 			Form parent = new Form { IsMdiContainer = true };
 			PythonFileModProp w = new PythonFileModProp((plPythonFileMod)page.GetObject(0xA2, "cPythDoor"), parent);
 			Ui.Click(w, "Open_Click");
-			Form1 editor = Application.OpenForms.OfType<Form1>().Last();
+			ScriptEditor editor = Application.OpenForms.OfType<ScriptEditor>().Last();
 			Assert.Contains("#   door", editor.ScriptText);
 			File.WriteAllText(Path.Combine(src, "xDoor.py"), "def x():\n    pass\n");
 			Ui.Click(w, "Open_Click");
-			editor = Application.OpenForms.OfType<Form1>().Last();
+			editor = Application.OpenForms.OfType<ScriptEditor>().Last();
 			Assert.Equal("def x():\n    pass\n", editor.ScriptText.Replace("\r", ""));
 			RichTextBox text = (RichTextBox)Ui.Field(editor, "txtScript");
 			text.Select(0, 3);

@@ -11,14 +11,14 @@ namespace Solririo.PRPExplorer.Forms.SyntaxEditor
 	/// A plain editor for a script: it shows the file, colours the words its syntax file lists,
 	/// and saves it.
 	/// </summary>
-	public class Form1 : Form
+	public class ScriptEditor : Form
 	{
 		private RichTextBox txtScript;
 		private MainMenu mnuMain;
 		private string fileName;
 		private HashSet<string> keywords = new HashSet<string>();
 
-		public Form1(string file, string syntaxFile)
+		public ScriptEditor(string file, string syntaxFile)
 		{
 			fileName = file;
 			txtScript = new RichTextBox();

@@ -95,7 +95,7 @@ namespace Solririo.PRPExplorer
             if (System.IO.File.Exists(MainForm.m_WorkingDir +
                 @"\Python\src\" + this.File.Text + ".py"))
             {
-                Form1 frm = new Form1(MainForm.m_WorkingDir +
+                ScriptEditor frm = new ScriptEditor(MainForm.m_WorkingDir +
                     @"\Python\src\" + this.File.Text + ".py", "py.syntax");
                 frm.Show();
             }
@@ -104,7 +104,7 @@ namespace Solririo.PRPExplorer
             {
                 Python py = new Python();
                 py.Decompyle(MainForm.m_WorkingDir + @"\Python\src\" + this.File.Text + ".pyc");
-                Form1 frm = new Form1(MainForm.m_WorkingDir +
+                ScriptEditor frm = new ScriptEditor(MainForm.m_WorkingDir +
                     @"\Python\src\" + this.File.Text + ".py", "py.syntax");
                 frm.Show();
             }

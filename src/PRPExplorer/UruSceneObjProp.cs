@@ -1,41 +1,7 @@
 using System;
-using System.IO;
-using System.IO.Compression;
 using System.Windows.Forms;
 using static Solririo.UruPrpUtils;
 using Solririo.PRPExplorer.PRPClasses;
-
-namespace Solririo.PRPExplorer.PRPClasses
-{
-    #region Single Modifier
-    public class plSingleModifier : plModifier
-    {
-        public hsBitVector Flags;
-
-        public plSingleModifier() { }
-
-        public plSingleModifier(IndexEntry idx, BinaryReader r)
-            : base(idx, r)
-        {
-            Parse();
-        }
-
-        protected override BinaryReader Parse()
-        {
-            BinaryReader br = base.Parse();
-            Flags.Read(br);
-
-            return br;
-        }
-
-        public override void Create(BinaryWriter writer)
-        {
-            base.Create(writer);
-            Flags.Write(writer);
-        }
-    }
-    #endregion
-}
 
 namespace Solririo.PRPExplorer
 {
