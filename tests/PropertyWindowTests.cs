@@ -130,10 +130,10 @@ namespace Solririo.Tests
 		{
 			PrpPage page = new PrpPage(SamplePage());
 			LogicModifierProp logic = new LogicModifierProp((plLogicModifier)page.GetObject(0x2D, "Logic"), null);
-			Assert.Equal(new[] { "cPythDoor" }, ((RefList)Ui.Field(logic, "refList1")).Refs.Select(r => r.ToString()));
-			Assert.Equal(new[] { "Clicked" }, ((RefList)Ui.Field(logic, "refList2")).Refs.Select(r => r.ToString()));
+			Assert.Equal(new[] { "cPythDoor" }, ((RefList)Ui.Field(logic, "refModifiers")).Refs.Select(r => r.ToString()));
+			Assert.Equal(new[] { "Clicked" }, ((RefList)Ui.Field(logic, "refConditionals")).Refs.Select(r => r.ToString()));
 			InterfaceInfoModifierProp info = new InterfaceInfoModifierProp((plInterfaceInfoModifier)page.GetObject(0xCB, "Info"), null);
-			Assert.Equal(new[] { "Logic" }, ((RefList)Ui.Field(info, "refList1")).Refs.Select(r => r.ToString()));
+			Assert.Equal(new[] { "Logic" }, ((RefList)Ui.Field(info, "refLogicModifiers")).Refs.Select(r => r.ToString()));
 			ViewFaceProp face = new ViewFaceProp((plViewFaceModifier)page.GetObject(0x40, "Face"), null);
 			Assert.Equal("00000800", ((TextBox)Ui.Field(face, "txtFlag")).Text);
 			Assert.Equal("1, 2, 3\n4, 5, 6", ((Label)Ui.Field(face, "label1")).Text);

@@ -156,14 +156,14 @@ namespace Solririo.Tests
 				PrpPage page = new PrpPage(Write(Temp("Teledahn_District_Shroom.prp"), "Teledahn", "Shroom", SampleObjects()));
 				SoundBufferProp w = new SoundBufferProp((plSoundBuffer)page.GetObject(0x29, "Wind.ogg"), null);
 				AxWindowsMediaPlayer player = (AxWindowsMediaPlayer)Ui.Field(w, "OggPlayer");
-				Assert.Equal("Wind.ogg", ((TextBox)Ui.Field(w, "textBox1")).Text);
+				Assert.Equal("Wind.ogg", ((TextBox)Ui.Field(w, "txtOggFile")).Text);
 				Assert.Equal("/uru\\sfx\\Wind.ogg", player.URL);
 				Assert.Equal(22050.0, player.settings.rate);
 				Ui.Click(w, "btnPlay_Click");
 				Assert.Equal(WMPPlayState.wmppsPlaying, player.playState);
 				Ui.Click(w, "btnPause_Click");
 				Assert.Equal(WMPPlayState.wmppsPaused, player.playState);
-				Ui.Click(w, "button1_Click");
+				Ui.Click(w, "btnStop_Click");
 				Assert.Equal(WMPPlayState.wmppsStopped, player.playState);
 				page.Close();
 			}

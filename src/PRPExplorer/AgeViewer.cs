@@ -317,17 +317,17 @@ namespace Solririo.PRPExplorer
 				//parse the Age properties for place coordinates and positional information
 				for (int o = 0; o < myNode.SceneObjects.Length; o++)
 				{
-					plSceneObject tempO = ((plSceneObject)((PrpPage)MainForm.prpIDs[myNode.SceneObjects[o].ObjectDesc.PageId]).GetObject(1, (myNode.SceneObjects[o].ToString())));
+					plSceneObject tempO = ((plSceneObject)((PrpPage)MainForm.prpIDs[myNode.SceneObjects[o].ObjectDesc.PageId]).GetObject((ushort)ObjectType.SceneObject, (myNode.SceneObjects[o].ToString())));
 					if (tempO.DrawI.Exists)
 					{
-						plDrawInterface Dinter = ((plDrawInterface)((PrpPage)MainForm.prpIDs[tempO.DrawI.ObjectDesc.PageId]).GetObject(22, tempO.DrawI.ToString()));
+						plDrawInterface Dinter = ((plDrawInterface)((PrpPage)MainForm.prpIDs[tempO.DrawI.ObjectDesc.PageId]).GetObject((ushort)ObjectType.DrawInterface, tempO.DrawI.ToString()));
 						for (int c = 0; c < Dinter.DrawableSpans.Length; c++)
 						{
 							int g = Dinter.MeshGroupIndex[c];
 							if (g >= 0)
 							{
 								string s = Dinter.DrawableSpans[c].ObjectDesc.ObjectName.Text;
-								plDrawableSpans span = ((plDrawableSpans)((PrpPage)MainForm.prpIDs[Dinter.DrawableSpans[c].ObjectDesc.PageId]).GetObject(76, s));
+								plDrawableSpans span = ((plDrawableSpans)((PrpPage)MainForm.prpIDs[Dinter.DrawableSpans[c].ObjectDesc.PageId]).GetObject((ushort)ObjectType.DrawableSpans, s));
 								if (!spacetree.Contains(s))
 									if (span.spacetree != null)
 										spacetree.Add(s, span.spacetree);
@@ -345,7 +345,7 @@ namespace Solririo.PRPExplorer
 										{
 											UruObjectRef r = span.Materials[ss.MaterialIndex];
 											
-											hsGMaterial m = (hsGMaterial)((PrpPage)MainForm.prpIDs[r.ObjectDesc.PageId]).GetObject(7, r.ToString());
+											hsGMaterial m = (hsGMaterial)((PrpPage)MainForm.prpIDs[r.ObjectDesc.PageId]).GetObject((ushort)ObjectType.Material, r.ToString());
 											if  (m.Layers.Length > 0)
 											{
 												ExtendedMaterial mtrls = new ExtendedMaterial();
@@ -353,15 +353,15 @@ namespace Solririo.PRPExplorer
 												// First retrieve the layer for the material
 												UruObjectDesc refer = m.GetFirstTexRef();
 												plLayer layer = null;
-												if (refer.ObjectType == 6)
-													layer = (plLayer)((PrpPage)MainForm.prpIDs[refer.PageId]).GetObject(6, refer.ToString());
+												if (refer.ObjectType == (ushort)ObjectType.Layer)
+													layer = (plLayer)((PrpPage)MainForm.prpIDs[refer.PageId]).GetObject((ushort)ObjectType.Layer, refer.ToString());
 
 												// Then retrive texture referenced in the layer
 												bool bText = false;
 												plMipMap texture = null;
 												if (layer != null)
 												{
-													texture = ((plMipMap)((PrpPage)MainForm.prpIDs[layer.Texture.ObjectDesc.PageId]).GetObject(4, layer.Texture.ToString()));
+													texture = ((plMipMap)((PrpPage)MainForm.prpIDs[layer.Texture.ObjectDesc.PageId]).GetObject((ushort)ObjectType.MipMap, layer.Texture.ToString()));
 													if (texture != null)
 													{
 														//Is the texture already loaded?

@@ -26,9 +26,9 @@ namespace Solririo.PRPExplorer
 			mForm = parent;
 			myII = iimod;
 			InitializeComponent();
-			refList1.ParentObject = myII.ObjectDesc;
-			refList1.AllowedTypes = new short[]{45};
-			refList1.Refs  = myII.references;
+			refLogicModifiers.ParentObject = myII.ObjectDesc;
+			refLogicModifiers.AllowedTypes = new short[]{45};
+			refLogicModifiers.Refs  = myII.references;
 		}
 		/// <summary>
 		/// Clean up any resources being used.
@@ -52,7 +52,7 @@ namespace Solririo.PRPExplorer
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.refList1 = new Solririo.PRPExplorer.RefList();
+			this.refLogicModifiers = new Solririo.PRPExplorer.RefList();
 			this.label1 = new System.Windows.Forms.Label();
 			this.pnlProperties.SuspendLayout();
 			this.SuspendLayout();
@@ -60,19 +60,19 @@ namespace Solririo.PRPExplorer
 			// pnlProperties
 			// 
 			this.pnlProperties.Controls.Add(this.label1);
-			this.pnlProperties.Controls.Add(this.refList1);
+			this.pnlProperties.Controls.Add(this.refLogicModifiers);
 			this.pnlProperties.Size = new System.Drawing.Size(514, 206);
-			this.pnlProperties.Controls.SetChildIndex(this.refList1, 0);
+			this.pnlProperties.Controls.SetChildIndex(this.refLogicModifiers, 0);
 			this.pnlProperties.Controls.SetChildIndex(this.label1, 0);
 			// 
-			// refList1
+			// refLogicModifiers
 			// 
-			this.refList1.AllowedTypes = null;
-			this.refList1.Location = new System.Drawing.Point(10, 73);
-			this.refList1.Name = "refList1";
-			this.refList1.Refs = new UruPrpUtils.UruObjectRef[0];
-			this.refList1.Size = new System.Drawing.Size(480, 96);
-			this.refList1.TabIndex = 4;
+			this.refLogicModifiers.AllowedTypes = null;
+			this.refLogicModifiers.Location = new System.Drawing.Point(10, 73);
+			this.refLogicModifiers.Name = "refLogicModifiers";
+			this.refLogicModifiers.Refs = new UruPrpUtils.UruObjectRef[0];
+			this.refLogicModifiers.Size = new System.Drawing.Size(480, 96);
+			this.refLogicModifiers.TabIndex = 4;
 			// 
 			// label1
 			// 
@@ -96,7 +96,7 @@ namespace Solririo.PRPExplorer
 		#endregion
 
 		private System.ComponentModel.IContainer components;
-		private Solririo.PRPExplorer.RefList refList1;
+		private Solririo.PRPExplorer.RefList refLogicModifiers;
 		private System.Windows.Forms.Label label1;
 	}
 }

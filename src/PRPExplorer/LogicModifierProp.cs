@@ -17,8 +17,8 @@ namespace Solririo.PRPExplorer
 		private System.ComponentModel.IContainer components = null;
 
 		#region Controls
-		private RefList refList2;
-		private RefList refList1;
+		private RefList refConditionals;
+		private RefList refModifiers;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.Label label1;
 		#endregion
@@ -38,13 +38,13 @@ namespace Solririo.PRPExplorer
 			this.Size = new Size(530,544);
 			
 			// modifiers
-			refList1.ParentObject = myLM.ObjectDesc;
-			refList1.AllowedTypes = new short[] {162, 174, 124};
-			refList1.Refs = myLM.Modifiers;
+			refModifiers.ParentObject = myLM.ObjectDesc;
+			refModifiers.AllowedTypes = new short[] {162, 174, 124};
+			refModifiers.Refs = myLM.Modifiers;
 
-			refList2.ParentObject = myLM.ObjectDesc;
-			refList2.AllowedTypes = new short[] {50, 55, 62, 166};
-			refList2.Refs = myLM.Conditionals;
+			refConditionals.ParentObject = myLM.ObjectDesc;
+			refConditionals.AllowedTypes = new short[] {50, 55, 62, 166};
+			refConditionals.Refs = myLM.Conditionals;
 
 		}
 
@@ -67,8 +67,8 @@ namespace Solririo.PRPExplorer
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.refList1 = new RefList();
-			this.refList2 = new RefList();
+			this.refModifiers = new RefList();
+			this.refConditionals = new RefList();
 			this.label1 = new System.Windows.Forms.Label();
 			this.label2 = new System.Windows.Forms.Label();
 			this.pnlProperties.SuspendLayout();
@@ -78,31 +78,31 @@ namespace Solririo.PRPExplorer
 			// 
 			this.pnlProperties.Controls.Add(this.label2);
 			this.pnlProperties.Controls.Add(this.label1);
-			this.pnlProperties.Controls.Add(this.refList2);
-			this.pnlProperties.Controls.Add(this.refList1);
+			this.pnlProperties.Controls.Add(this.refConditionals);
+			this.pnlProperties.Controls.Add(this.refModifiers);
 			this.pnlProperties.Size = new System.Drawing.Size(524, 440);
-			this.pnlProperties.Controls.SetChildIndex(this.refList1, 0);
-			this.pnlProperties.Controls.SetChildIndex(this.refList2, 0);
+			this.pnlProperties.Controls.SetChildIndex(this.refModifiers, 0);
+			this.pnlProperties.Controls.SetChildIndex(this.refConditionals, 0);
 			this.pnlProperties.Controls.SetChildIndex(this.label1, 0);
 			this.pnlProperties.Controls.SetChildIndex(this.label2, 0);
 			// 
-			// refList1
+			// refModifiers
 			// 
-			this.refList1.AllowedTypes = null;
-			this.refList1.Location = new System.Drawing.Point(11, 93);
-			this.refList1.Name = "refList1";
-			this.refList1.Refs = new UruPrpUtils.UruObjectRef[0];
-			this.refList1.Size = new System.Drawing.Size(480, 96);
-			this.refList1.TabIndex = 4;
+			this.refModifiers.AllowedTypes = null;
+			this.refModifiers.Location = new System.Drawing.Point(11, 93);
+			this.refModifiers.Name = "refModifiers";
+			this.refModifiers.Refs = new UruPrpUtils.UruObjectRef[0];
+			this.refModifiers.Size = new System.Drawing.Size(480, 96);
+			this.refModifiers.TabIndex = 4;
 			// 
-			// refList2
+			// refConditionals
 			// 
-			this.refList2.AllowedTypes = null;
-			this.refList2.Location = new System.Drawing.Point(11, 259);
-			this.refList2.Name = "refList2";
-			this.refList2.Refs = new UruPrpUtils.UruObjectRef[0];
-			this.refList2.Size = new System.Drawing.Size(480, 96);
-			this.refList2.TabIndex = 5;
+			this.refConditionals.AllowedTypes = null;
+			this.refConditionals.Location = new System.Drawing.Point(11, 259);
+			this.refConditionals.Name = "refConditionals";
+			this.refConditionals.Refs = new UruPrpUtils.UruObjectRef[0];
+			this.refConditionals.Size = new System.Drawing.Size(480, 96);
+			this.refConditionals.TabIndex = 5;
 			// 
 			// label1
 			// 

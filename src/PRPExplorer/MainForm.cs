@@ -62,7 +62,7 @@ namespace Solririo.PRPExplorer
 		private System.ComponentModel.IContainer components;
 
 		public static Hashtable prpIDs;
-		private System.Windows.Forms.MenuItem menuItem4;
+		private System.Windows.Forms.MenuItem mnuDecompyle;
 		private Hashtable prpAges = null;
 		private System.Windows.Forms.MenuItem menuItem2;
 		private System.Windows.Forms.MenuItem mnuPyPRP;
@@ -89,7 +89,7 @@ namespace Solririo.PRPExplorer
 		private System.Windows.Forms.MenuItem mnuPageModName;
 		private System.Windows.Forms.Splitter sptTree;
 		private System.Windows.Forms.ContextMenu mnuObjectNode;
-		private System.Windows.Forms.MenuItem mnoObjectNodeRename;
+		private System.Windows.Forms.MenuItem mnuObjectNodeRename;
 		private System.Windows.Forms.MenuItem menuItem3;
 		private System.Windows.Forms.MenuItem mnuObjectNodeExport;
 		private System.Windows.Forms.MenuItem mnuObjectNodeDelete;
@@ -108,7 +108,7 @@ namespace Solririo.PRPExplorer
 		private System.Windows.Forms.MenuItem mnuTile;
 		private System.Windows.Forms.MenuItem mnuToolsAlpha;
 		private System.Windows.Forms.MenuItem mnuPageView;
-		private System.Windows.Forms.MenuItem nmuCopyName;
+		private System.Windows.Forms.MenuItem mnuCopyName;
 		private System.Windows.Forms.ContextMenu mnuTypeNode;
 		private System.Windows.Forms.MenuItem mnuCopyAllNames;
 		public  System.Windows.Forms.ProgressBar prgProgress;
@@ -208,18 +208,18 @@ namespace Solririo.PRPExplorer
 			this.mnuProperties = new System.Windows.Forms.MenuItem();
 			this.mnuHexadecimal = new System.Windows.Forms.MenuItem();
 			this.mnuViewObject = new System.Windows.Forms.MenuItem();
-			this.nmuCopyName = new System.Windows.Forms.MenuItem();
+			this.mnuCopyName = new System.Windows.Forms.MenuItem();
 			this.menuItem1 = new System.Windows.Forms.MenuItem();
 			this.mnuObjectNodeExport = new System.Windows.Forms.MenuItem();
 			this.mnuImageExport = new System.Windows.Forms.MenuItem();
 			this.mnuImageReplace = new System.Windows.Forms.MenuItem();
 			this.menuItem3 = new System.Windows.Forms.MenuItem();
-			this.mnoObjectNodeRename = new System.Windows.Forms.MenuItem();
+			this.mnuObjectNodeRename = new System.Windows.Forms.MenuItem();
 			this.mnuObjectNodeDelete = new System.Windows.Forms.MenuItem();
 			this.prgProgress = new System.Windows.Forms.ProgressBar();
 			this.mnuTypeNode = new System.Windows.Forms.ContextMenu();
 			this.mnuCopyAllNames = new System.Windows.Forms.MenuItem();
-			this.menuItem4 = new System.Windows.Forms.MenuItem();
+			this.mnuDecompyle = new System.Windows.Forms.MenuItem();
 			this.panel1.SuspendLayout();
 			this.SuspendLayout();
 			//
@@ -287,7 +287,7 @@ namespace Solririo.PRPExplorer
 																					 this.mnuToolsCompact,
 																					 this.menuItem2,
 																					 this.mnuPyPRP,
-																					 this.menuItem4});
+																					 this.mnuDecompyle});
 			this.mnuTools.Text = "&Tools";
 			//
 			// mnuToolsReplaceID
@@ -317,7 +317,7 @@ namespace Solririo.PRPExplorer
 			//
 			this.mnuPyPRP.Index = 4;
 			this.mnuPyPRP.Text = "PyPRP Configuration";
-			this.mnuPyPRP.Click += new System.EventHandler(this.menuItem4_Click);
+			this.mnuPyPRP.Click += new System.EventHandler(this.mnuPyPRP_Click);
 			//
 			// mnuWindow
 			//
@@ -541,13 +541,13 @@ namespace Solririo.PRPExplorer
 			//
 			this.mnuObjectNode.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																						  this.mnuViewPopup,
-																						  this.nmuCopyName,
+																						  this.mnuCopyName,
 																						  this.menuItem1,
 																						  this.mnuObjectNodeExport,
 																						  this.mnuImageExport,
 																						  this.mnuImageReplace,
 																						  this.menuItem3,
-																						  this.mnoObjectNodeRename,
+																						  this.mnuObjectNodeRename,
 																						  this.mnuObjectNodeDelete});
 			//
 			// mnuViewPopup
@@ -570,7 +570,7 @@ namespace Solririo.PRPExplorer
 			//
 			this.mnuHexadecimal.Index = 1;
 			this.mnuHexadecimal.Text = "Hexadecimal";
-			this.mnuHexadecimal.Click += new System.EventHandler(this.menuItem6_Click);
+			this.mnuHexadecimal.Click += new System.EventHandler(this.mnuHexadecimal_Click);
 			//
 			// mnuViewObject
 			//
@@ -579,11 +579,11 @@ namespace Solririo.PRPExplorer
 			this.mnuViewObject.Visible = false;
 			this.mnuViewObject.Click += new System.EventHandler(this.mnuViewObject_Click);
 			//
-			// nmuCopyName
+			// mnuCopyName
 			//
-			this.nmuCopyName.Index = 1;
-			this.nmuCopyName.Text = "Copy &Name";
-			this.nmuCopyName.Click += new System.EventHandler(this.nmuCopyName_Click);
+			this.mnuCopyName.Index = 1;
+			this.mnuCopyName.Text = "Copy &Name";
+			this.mnuCopyName.Click += new System.EventHandler(this.mnuCopyName_Click);
 			//
 			// menuItem1
 			//
@@ -615,11 +615,11 @@ namespace Solririo.PRPExplorer
 			this.menuItem3.Index = 6;
 			this.menuItem3.Text = "-";
 			//
-			// mnoObjectNodeRename
+			// mnuObjectNodeRename
 			//
-			this.mnoObjectNodeRename.Index = 7;
-			this.mnoObjectNodeRename.Text = "&Rename";
-			this.mnoObjectNodeRename.Click += new System.EventHandler(this.mnoObjectNodeRename_Click);
+			this.mnuObjectNodeRename.Index = 7;
+			this.mnuObjectNodeRename.Text = "&Rename";
+			this.mnuObjectNodeRename.Click += new System.EventHandler(this.mnuObjectNodeRename_Click);
 			//
 			// mnuObjectNodeDelete
 			//
@@ -647,11 +647,11 @@ namespace Solririo.PRPExplorer
 			this.mnuCopyAllNames.Text = "&Copy All Names";
 			this.mnuCopyAllNames.Click += new System.EventHandler(this.mnuCopyAllNames_Click);
 			//
-			// menuItem4
+			// mnuDecompyle
 			//
-			this.menuItem4.Index = 5;
-			this.menuItem4.Text = "Decompyle Python Scripts";
-			this.menuItem4.Click += new System.EventHandler(this.menuItem4_Click_1);
+			this.mnuDecompyle.Index = 5;
+			this.mnuDecompyle.Text = "Decompyle Python Scripts";
+			this.mnuDecompyle.Click += new System.EventHandler(this.mnuDecompyle_Click);
 			//
 			// MainForm
 			//
@@ -707,7 +707,7 @@ namespace Solririo.PRPExplorer
 				MessageBox.Show("You have not yet unpacked and decompyled your Python files. Would you like to do that now?", "Python",
 				MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes )
 			{
-				menuItem4_Click_1(this, EventArgs.Empty);
+				mnuDecompyle_Click(this, EventArgs.Empty);
 			}
 		}
 
@@ -783,7 +783,7 @@ namespace Solririo.PRPExplorer
 					short Type = -1;
 					if( ((NodeData)e.Node.Tag).Type == TreeNodeTypes.SceneObject )
 					{
-						Type = 1;
+						Type = (short)ObjectType.SceneObject;
 					}
 					Parent = e.Node.Parent;
 					while( ((NodeData)Parent.Tag).Type != TreeNodeTypes.PageNode )
@@ -923,7 +923,7 @@ namespace Solririo.PRPExplorer
 						if( (((NodeData)nodeClick.Tag).Type == TreeNodeTypes.SceneObject) || 
 						    ((nodeClick.ImageIndex != 8) && (nodeClick.ImageIndex != 10)) )
 						{
-							Type = 1;
+							Type = (ushort)ObjectType.SceneObject;
 						}
 						else
 						{
@@ -932,12 +932,9 @@ namespace Solririo.PRPExplorer
 
 						switch (Type)
 						{
-							// strte
-							case 0x0001:
-							// sclp
-							case 0x0004:
-							// cene
-							case 0x0005:
+							case (ushort)ObjectType.SceneObject:
+							case (ushort)ObjectType.MipMap:
+							case (ushort)ObjectType.CubicEnvironMap:
 
 								mnuProperties.Visible = true;
 								mnuHexadecimal.Visible = true;
@@ -946,7 +943,7 @@ namespace Solririo.PRPExplorer
 								break;
 						}
 
-						mnuImageExport.Visible = mnuImageReplace.Visible = (Type == 0x0004);
+						mnuImageExport.Visible = mnuImageReplace.Visible = (Type == (ushort)ObjectType.MipMap);
 						mnuObjectNode.Show(trvPrp, new Point(e.X, e.Y));
 						break;
 					}
@@ -1008,7 +1005,7 @@ namespace Solririo.PRPExplorer
 					ushort Type = Convert.ToUInt16(ChildNode.Text.Substring(ChildNode.Text.Length - 5, 4), 16);
 					string[] Names = page.GetObjectNames(Type);
 					int Image;
-					if( (Type == 4) || (Type == 5) )
+					if( (Type == (ushort)ObjectType.MipMap) || (Type == (ushort)ObjectType.CubicEnvironMap) )
 					{
 						Image = 10;
 					}
@@ -1048,14 +1045,14 @@ namespace Solririo.PRPExplorer
 					return;
 				}
 				PrpPage page = (PrpPage)((Hashtable)prpAges[SceneNode.Parent.Parent.Text])[SceneNode.Parent.Text];
-				plSceneNode scene = (plSceneNode)page.GetObject(0, SceneNode.Text);
+				plSceneNode scene = (plSceneNode)page.GetObject((ushort)ObjectType.SceneNode, SceneNode.Text);
 				for( i = 0; i < scene.SceneObjects.Length; i++ )
 				{
 					UruObjectRef Uor = scene.SceneObjects[i];
 					if( Uor.Exists )
 					{
 						PrpPage TempPage = (PrpPage)prpIDs[Uor.ObjectDesc.PageId];
-						UruObject UrObj = TempPage.GetObject(0x0001, Uor.ObjectDesc.ObjectName.Text);
+						UruObject UrObj = TempPage.GetObject((ushort)ObjectType.SceneObject, Uor.ObjectDesc.ObjectName.Text);
 						if( UrObj != null )
 						{
 							plSceneObject SceneObj = (plSceneObject)UrObj;
@@ -1117,7 +1114,7 @@ namespace Solririo.PRPExplorer
 			ushort Type;
 			if( ((NodeData)Selected.Tag).Type == TreeNodeTypes.SceneObject )
 			{
-				Type = 1;
+				Type = (ushort)ObjectType.SceneObject;
 			}
 			else
 			{
@@ -1144,13 +1141,13 @@ namespace Solririo.PRPExplorer
 			page.ExportObject(Type, Name, FileSaveDialog.FileName);
 		}
 
-		private void menuItem4_Click(object sender, System.EventArgs e)
+		private void mnuPyPRP_Click(object sender, System.EventArgs e)
 		{
 			PyPRPConfig frmPyPRP = new PyPRPConfig();
 			frmPyPRP.ShowDialog();
 		}
 
-		private void mnoObjectNodeRename_Click(object sender, System.EventArgs e)
+		private void mnuObjectNodeRename_Click(object sender, System.EventArgs e)
 		{
 			trvPrp.LabelEdit = true;
 			trvPrp.SelectedNode.BeginEdit();
@@ -1160,7 +1157,7 @@ namespace Solririo.PRPExplorer
 		{
 			TreeNode Selected = trvPrp.SelectedNode;
 			TreeNode Parent = Selected.Parent;
-			ushort Type = ((NodeData)Selected.Tag).Type == TreeNodeTypes.SceneObject ? (ushort)1 : Convert.ToUInt16(Parent.Text.Substring(Parent.Text.Length - 5, 4), 16);
+			ushort Type = ((NodeData)Selected.Tag).Type == TreeNodeTypes.SceneObject ? (ushort)ObjectType.SceneObject : Convert.ToUInt16(Parent.Text.Substring(Parent.Text.Length - 5, 4), 16);
 			string Name = Selected.Text;
 			if( MessageBox.Show("Are you sure you want to delete the " + Parent.Text + ":" + Selected.Text + " object?\nThis cannot be undone.", "Confirm Delete",
 				MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes )
@@ -1349,12 +1346,12 @@ namespace Solririo.PRPExplorer
 		{
 			// Find the right page ...
 			PrpPage page = (PrpPage)prpIDs[ObjectDef.PageId];
-			if( ObjectDef.ObjectType == 0x0004 )
+			if( ObjectDef.ObjectType == (ushort)ObjectType.MipMap )
 			{
 				plMipMap MipMap = (plMipMap)page.GetObject(ObjectDef.ObjectType, ObjectDef.ToString());
 				MipMap.Display(this);
 			}
-			else if( ObjectDef.ObjectType == 0x0005 )
+			else if( ObjectDef.ObjectType == (ushort)ObjectType.CubicEnvironMap )
 			{
 				plCubicEnvironMap CubeMap = (plCubicEnvironMap)page.GetObject(ObjectDef.ObjectType, ObjectDef.ToString());
 				CubeMap.Display(this);
@@ -1372,7 +1369,7 @@ namespace Solririo.PRPExplorer
 				ushort Type;
 				if( ((NodeData)Selected.Tag).Type == TreeNodeTypes.SceneObject )
 				{
-					Type = 1;
+					Type = (ushort)ObjectType.SceneObject;
 				}
 				else
 				{
@@ -1385,17 +1382,17 @@ namespace Solririo.PRPExplorer
 				}
 				PrpPage page = (PrpPage)((Hashtable)prpAges[Selected.Parent.Text])[Selected.Text];
 				WaitCursor();
-				if( Type == 0x0004 )
+				if( Type == (ushort)ObjectType.MipMap )
 				{
 					plMipMap MipMap = (plMipMap)page.GetObject(Type, Name);
 					MipMap.Display(this);
 				}
-				else if( Type == 0x0005 )
+				else if( Type == (ushort)ObjectType.CubicEnvironMap )
 				{
 					plCubicEnvironMap CubeMap = (plCubicEnvironMap)page.GetObject(Type, Name);
 					CubeMap.Display(this);
 				}
-				else if( Type == 0x0001 )
+				else if( Type == (ushort)ObjectType.SceneObject )
 				{
 					plSceneObject Obj = (plSceneObject)page.GetObject(Type, Name);
 					if( Obj.DrawI.Exists )
@@ -1471,7 +1468,7 @@ namespace Solririo.PRPExplorer
 			ushort Type;
 			if( ((NodeData)Parent.Tag).Type == TreeNodeTypes.SceneObjects )
 			{
-				Type = 1;
+				Type = (ushort)ObjectType.SceneObject;
 			}
 			else
 			{
@@ -1589,7 +1586,7 @@ namespace Solririo.PRPExplorer
 				this.WaitCursor();
 				TreeNode Page = trvPrp.SelectedNode;
 				TreeNode Age = Page.Parent;
-				plSceneNode node = (plSceneNode)((PrpPage)((Hashtable)prpAges[Page.Parent.Text])[Page.Text]).GetObject(0, Age.Text+"_"+PRP_SUBAge_STANDARD+"_"+Page.Text);
+				plSceneNode node = (plSceneNode)((PrpPage)((Hashtable)prpAges[Page.Parent.Text])[Page.Text]).GetObject((ushort)ObjectType.SceneNode, Age.Text+"_"+PRP_SUBAge_STANDARD+"_"+Page.Text);
 				if( node == null )
 				{
 					return;
@@ -1619,7 +1616,7 @@ namespace Solririo.PRPExplorer
 			Clipboard.SetDataObject(TTT.ToString());
 		}
 
-		private void nmuCopyName_Click(object sender, System.EventArgs e)
+		private void mnuCopyName_Click(object sender, System.EventArgs e)
 		{
 			try
 			{
@@ -1631,7 +1628,7 @@ namespace Solririo.PRPExplorer
 			}
 		}
 
-		private void menuItem6_Click(object sender, System.EventArgs e)
+		private void mnuHexadecimal_Click(object sender, System.EventArgs e)
 		{
 			try
 			{
@@ -1678,7 +1675,7 @@ namespace Solririo.PRPExplorer
 			System.Diagnostics.Process.Start("mailto:jordan.vale@mail.example");
 		}
 
-		private void menuItem4_Click_1(object sender, System.EventArgs e)
+		private void mnuDecompyle_Click(object sender, System.EventArgs e)
 		{
 			FolderBrowserDialog FolderSelect = new FolderBrowserDialog();
 			FolderSelect.SelectedPath = m_WorkingDir + "\\Python";

@@ -14,10 +14,10 @@ namespace Solririo.PRPExplorer
     {
         private System.Windows.Forms.Panel pnlControls;
         private System.Windows.Forms.Button btnPlay;
-        private System.Windows.Forms.TextBox textBox1;
+        private System.Windows.Forms.TextBox txtOggFile;
         private AxMicrosoft.MediaPlayer.Interop.AxWindowsMediaPlayer OggPlayer;
         private System.Windows.Forms.Button btnPause;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button btnStop;
         private System.Windows.Forms.Label lblOggfile;
         private Form mForm;
         private plSoundBuffer sbuff;
@@ -33,7 +33,7 @@ namespace Solririo.PRPExplorer
 
             mForm = parent;
             sbuff = layer;
-            textBox1.Text = sbuff.OggFile.ToString();
+            txtOggFile.Text = sbuff.OggFile.ToString();
             Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.CurrentUser;
             rk.OpenSubKey("SOFTWARE\\UruExplorer");
             string sKeyName = (string)rk.GetValue("URU Folder");
@@ -45,9 +45,9 @@ namespace Solririo.PRPExplorer
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SoundBufferProp));
             this.lblOggfile = new System.Windows.Forms.Label();
-            this.textBox1 = new System.Windows.Forms.TextBox();
+            this.txtOggFile = new System.Windows.Forms.TextBox();
             this.pnlControls = new System.Windows.Forms.Panel();
-            this.button1 = new System.Windows.Forms.Button();
+            this.btnStop = new System.Windows.Forms.Button();
             this.btnPause = new System.Windows.Forms.Button();
             this.OggPlayer = new AxMicrosoft.MediaPlayer.Interop.AxWindowsMediaPlayer();
             this.btnPlay = new System.Windows.Forms.Button();
@@ -59,10 +59,10 @@ namespace Solririo.PRPExplorer
             // pnlProperties
             // 
             this.pnlProperties.Controls.Add(this.pnlControls);
-            this.pnlProperties.Controls.Add(this.textBox1);
+            this.pnlProperties.Controls.Add(this.txtOggFile);
             this.pnlProperties.Controls.Add(this.lblOggfile);
             this.pnlProperties.Controls.SetChildIndex(this.lblOggfile, 0);
-            this.pnlProperties.Controls.SetChildIndex(this.textBox1, 0);
+            this.pnlProperties.Controls.SetChildIndex(this.txtOggFile, 0);
             this.pnlProperties.Controls.SetChildIndex(this.pnlControls, 0);
             // 
             // lblOggfile
@@ -74,18 +74,18 @@ namespace Solririo.PRPExplorer
             this.lblOggfile.TabIndex = 4;
             this.lblOggfile.Text = "Ogg File:";
             // 
-            // textBox1
+            // txtOggFile
             // 
-            this.textBox1.Location = new System.Drawing.Point(66, 70);
-            this.textBox1.Name = "textBox1";
-            this.textBox1.Size = new System.Drawing.Size(172, 20);
-            this.textBox1.TabIndex = 5;
+            this.txtOggFile.Location = new System.Drawing.Point(66, 70);
+            this.txtOggFile.Name = "txtOggFile";
+            this.txtOggFile.Size = new System.Drawing.Size(172, 20);
+            this.txtOggFile.TabIndex = 5;
             // 
             // pnlControls
             // 
             this.pnlControls.BackColor = System.Drawing.SystemColors.InactiveCaption;
             this.pnlControls.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.pnlControls.Controls.Add(this.button1);
+            this.pnlControls.Controls.Add(this.btnStop);
             this.pnlControls.Controls.Add(this.btnPause);
             this.pnlControls.Controls.Add(this.OggPlayer);
             this.pnlControls.Controls.Add(this.btnPlay);
@@ -95,18 +95,18 @@ namespace Solririo.PRPExplorer
             this.pnlControls.Size = new System.Drawing.Size(198, 48);
             this.pnlControls.TabIndex = 6;
             // 
-            // button1
+            // btnStop
             // 
-            this.button1.Image = global::Solririo.Properties.Resources.Icons_16x16_Debug_StopProcess;
-            this.button1.ImageAlign = System.Drawing.ContentAlignment.TopCenter;
-            this.button1.Location = new System.Drawing.Point(130, 4);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(56, 39);
-            this.button1.TabIndex = 9;
-            this.button1.Text = "Stop";
-            this.button1.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btnStop.Image = global::Solririo.Properties.Resources.Icons_16x16_Debug_StopProcess;
+            this.btnStop.ImageAlign = System.Drawing.ContentAlignment.TopCenter;
+            this.btnStop.Location = new System.Drawing.Point(130, 4);
+            this.btnStop.Name = "btnStop";
+            this.btnStop.Size = new System.Drawing.Size(56, 39);
+            this.btnStop.TabIndex = 9;
+            this.btnStop.Text = "Stop";
+            this.btnStop.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
+            this.btnStop.UseVisualStyleBackColor = true;
+            this.btnStop.Click += new System.EventHandler(this.btnStop_Click);
             // 
             // btnPause
             // 
@@ -168,7 +168,7 @@ namespace Solririo.PRPExplorer
         }
 
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnStop_Click(object sender, EventArgs e)
         {
             this.OggPlayer.Ctlcontrols.stop();
         }

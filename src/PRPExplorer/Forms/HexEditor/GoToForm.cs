@@ -10,8 +10,8 @@ namespace Solririo.PRPExplorer.Forms.HexEditor
 	/// </summary>
 	public class GoToForm : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.TextBox textBox1;
-		private System.Windows.Forms.Button button1;
+		private System.Windows.Forms.TextBox txtOffset;
+		private System.Windows.Forms.Button btnGo;
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -26,11 +26,11 @@ namespace Solririo.PRPExplorer.Forms.HexEditor
 			InitializeComponent();
 		}
 
-		private void button1_Click(object sender, System.EventArgs e)
+		private void btnGo_Click(object sender, System.EventArgs e)
 		{
-			if (this.textBox1.Text!="")
+			if (this.txtOffset.Text!="")
 			{
-				offset = long.Parse(this.textBox1.Text);
+				offset = long.Parse(this.txtOffset.Text);
 				Close();
 			}
 			else
@@ -59,34 +59,34 @@ namespace Solririo.PRPExplorer.Forms.HexEditor
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.textBox1 = new System.Windows.Forms.TextBox();
-			this.button1 = new System.Windows.Forms.Button();
+			this.txtOffset = new System.Windows.Forms.TextBox();
+			this.btnGo = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
-			// textBox1
+			// txtOffset
 			// 
-			this.textBox1.Location = new System.Drawing.Point(12, 12);
-			this.textBox1.Name = "textBox1";
-			this.textBox1.Size = new System.Drawing.Size(129, 20);
-			this.textBox1.TabIndex = 0;
+			this.txtOffset.Location = new System.Drawing.Point(12, 12);
+			this.txtOffset.Name = "txtOffset";
+			this.txtOffset.Size = new System.Drawing.Size(129, 20);
+			this.txtOffset.TabIndex = 0;
 			// 
-			// button1
+			// btnGo
 			// 
-			this.button1.Location = new System.Drawing.Point(147, 10);
-			this.button1.Name = "button1";
-			this.button1.Size = new System.Drawing.Size(75, 23);
-			this.button1.TabIndex = 1;
-			this.button1.Text = "Go";
-			this.button1.UseVisualStyleBackColor = true;
-			this.button1.Click += new System.EventHandler(this.button1_Click);
+			this.btnGo.Location = new System.Drawing.Point(147, 10);
+			this.btnGo.Name = "btnGo";
+			this.btnGo.Size = new System.Drawing.Size(75, 23);
+			this.btnGo.TabIndex = 1;
+			this.btnGo.Text = "Go";
+			this.btnGo.UseVisualStyleBackColor = true;
+			this.btnGo.Click += new System.EventHandler(this.btnGo_Click);
 			// 
 			// GoToForm
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.ClientSize = new System.Drawing.Size(238, 44);
-			this.Controls.Add(this.button1);
-			this.Controls.Add(this.textBox1);
+			this.Controls.Add(this.btnGo);
+			this.Controls.Add(this.txtOffset);
 			this.Name = "GoToForm";
 			this.Opacity = 0.85;
 			this.ShowIcon = false;
