@@ -181,8 +181,7 @@ namespace Solririo.PRPExplorer.PRPClasses
                         pssData = new ParticleSubsetInfo[lenData];
                         for (int i = 0; i < lenData; i++)
                         {
-                            ref ParticleSubsetInfo psi = ref pssData[i];
-                            psi = new ParticleSubsetInfo(r, pssMarker);
+                            pssData[i] = new ParticleSubsetInfo(r, pssMarker);
                         }
                     }
                     break;
@@ -433,36 +432,6 @@ namespace Solririo.PRPExplorer.PRPClasses
             if ((flags & 1) == 0)
             {
                 reader.BaseStream.Seek(72, SeekOrigin.Current); //dummy
-            }
-        }
-    }
-    public class hsBitVector_old
-    {
-        public int Count;
-        public int[] Data;
-        //
-        public hsBitVector_old()
-        {
-        }
-        public hsBitVector_old(System.IO.BinaryReader reader)
-        {
-            Parse(reader);
-        }
-        protected void Parse(System.IO.BinaryReader reader)
-        {
-            Count = reader.ReadInt32();
-            Data = new int[Count];
-            for(int i = 0; i < Count; i++)
-            {
-                Data[i] = reader.ReadInt32();
-            }
-        }
-        public void Write(System.IO.BinaryWriter writer)
-        {
-            writer.Write(Count);
-            for(int i = 0; i < Count; i++)
-            {
-                writer.Write(Data[i]);
             }
         }
     }

@@ -5,7 +5,7 @@ namespace Solririo.PRPExplorer.PRPClasses
 {
     public abstract class plObjInterface : plSynchedObject
     {
-        public hsBitVector_old BitVect;
+        public hsBitVector BitVect;
         public UruObjectRef SceneObject = new UruObjectRef();
 
         public plObjInterface()
@@ -22,7 +22,7 @@ namespace Solririo.PRPExplorer.PRPClasses
             BinaryReader r = base.Parse();
 
             SceneObject.ReadIn(r);
-            BitVect = new hsBitVector_old(r);
+            BitVect.Read(r);
 
             return r;
         }
