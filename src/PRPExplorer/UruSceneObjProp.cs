@@ -24,8 +24,8 @@ namespace Solririo.PRPExplorer
         private UruRef[] LightRefs;
         private UruRef[] AffectorRefs;
 
-        private static short[] g1Types = new short[]{ 12, 85, 86, 87, 103, 106, 136, 213, 214, 226, 236, 246, 278, 286, 307, 308, 310 };
-        private static short[] g2Types = new short[]{ 4, 8, 42, 43, 45, 61, 64, 98, 108, 109, 111, 113, 118, 119, 121, 123, 124, 143, 149, 155, 161, 162, 164, 169, 170, 171, 172, 174, 177, 178, 185, 186, 187, 189, 192, 193, 196, 203, 207, 212, 229, 231, 238, 243, 245, 251, 252, 255, 264, 268, 269, 290, 302, 303, 305 };
+        private static short[] LightTypes = new short[]{ 12, 85, 86, 87, 103, 106, 136, 213, 214, 226, 236, 246, 278, 286, 307, 308, 310 };
+        private static short[] AffectorTypes = new short[]{ 4, 8, 42, 43, 45, 61, 64, 98, 108, 109, 111, 113, 118, 119, 121, 123, 124, 143, 149, 155, 161, 162, 164, 169, 170, 171, 172, 174, 177, 178, 185, 186, 187, 189, 192, 193, 196, 203, 207, 212, 229, 231, 238, 243, 245, 251, 252, 255, 264, 268, 269, 290, 302, 303, 305 };
 
         private Button cmdAddAffect;
         private Button cmdRemoveAffect;
@@ -92,7 +92,7 @@ namespace Solririo.PRPExplorer
                 if (o.Exists)
                 {
                     LightRefs[i] = new UruRef();
-                    LightRefs[i].AllowedTypes = g1Types;
+                    LightRefs[i].AllowedTypes = LightTypes;
                     LightRefs[i].ParentObject = sceneobject.ObjectDesc;
                     pnlLights.Controls.Add(LightRefs[i]);
                     LightRefs[i].Left = 0;
@@ -118,7 +118,7 @@ namespace Solririo.PRPExplorer
                 if (o.Exists)
                 {
                     AffectorRefs[i] = new UruRef();
-                    AffectorRefs[i].AllowedTypes = g2Types;
+                    AffectorRefs[i].AllowedTypes = AffectorTypes;
                     AffectorRefs[i].ParentObject = sceneobject.ObjectDesc;
                     pnlAffectors.Controls.Add(AffectorRefs[i]);
                     AffectorRefs[i].Left = 0;
@@ -448,7 +448,7 @@ namespace Solririo.PRPExplorer
         private void cmdAddAffect_Click(object sender, System.EventArgs e)
         {
             UruRef newRef = new UruRef();
-            newRef.AllowedTypes = g2Types;
+            newRef.AllowedTypes = AffectorTypes;
             newRef.ParentObject = mySceneObj.ObjectDesc;
             pnlAffectors.Controls.Add(newRef);
             newRef.Left = 0;
@@ -471,7 +471,7 @@ namespace Solririo.PRPExplorer
         private void cmdAddLight_Click(object sender, System.EventArgs e)
         {
             UruRef newRef = new UruRef();
-            newRef.AllowedTypes = g1Types;
+            newRef.AllowedTypes = LightTypes;
             newRef.ParentObject = mySceneObj.ObjectDesc;
             pnlLights.Controls.Add(newRef);
             newRef.Left = 0;
