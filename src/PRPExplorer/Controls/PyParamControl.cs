@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Solririo.PRPExplorer;
 using Solririo.PRPExplorer.PRPClasses;
@@ -22,14 +21,7 @@ namespace Solririo.PRPExplorer.Controls
         readonly short[] AllowedRefs = new short[] { 1, 45, 162, 174, 196, 245, 124, 173, 152, 164,
                                                      109, 119, 193, 4, 251, 308, 310, 299, 67 };
 
-        private PyParamChanged ar = null;
-        public event PyParamChanged ObjectChanged
-        {
-            [MethodImpl(MethodImplOptions.Synchronized)]
-            add { ar += value; }
-            [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { ar -= value; }
-        }
+        public event PyParamChanged ObjectChanged;
 
         public plPythonParameter Param
         {
@@ -252,7 +244,7 @@ namespace Solririo.PRPExplorer.Controls
             this.ArgID.Size = new System.Drawing.Size(27, 20);
             this.ArgID.TabIndex = 0;
             this.ArgID.Text = "0";
-            this.ArgID.TextChanged += new System.EventHandler(this.KeyPress);
+            this.ArgID.TextChanged += new System.EventHandler(this.Input_Changed);
             // 
             // StrIntInput
             // 
@@ -261,7 +253,7 @@ namespace Solririo.PRPExplorer.Controls
             this.StrIntInput.Size = new System.Drawing.Size(248, 20);
             this.StrIntInput.TabIndex = 2;
             this.StrIntInput.Visible = false;
-            this.StrIntInput.TextChanged += new System.EventHandler(this.KeyPress);
+            this.StrIntInput.TextChanged += new System.EventHandler(this.Input_Changed);
             // 
             // FloatInput
             // 
@@ -273,7 +265,7 @@ namespace Solririo.PRPExplorer.Controls
             this.FloatInput.Size = new System.Drawing.Size(77, 20);
             this.FloatInput.TabIndex = 3;
             this.FloatInput.Visible = false;
-            this.FloatInput.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.KeyPress);
+            this.FloatInput.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.Input_Changed);
             // 
             // BoolInput
             // 
@@ -320,7 +312,7 @@ namespace Solririo.PRPExplorer.Controls
         {
             try
             {
-                this.ar(this);
+                this.ObjectChanged(this);
             }
             catch
             { }
@@ -330,17 +322,17 @@ namespace Solririo.PRPExplorer.Controls
         {
             try
             {
-                this.ar(this);
+                this.ObjectChanged(this);
             }
             catch
             { }
         }
 
-        private void KeyPress(object sender, EventArgs e)
+        private void Input_Changed(object sender, EventArgs e)
         {
             try
             {
-                this.ar(this);
+                this.ObjectChanged(this);
             }
             catch
             { }
