@@ -368,7 +368,7 @@ namespace Solririo
 
         private void btnSave_Click(object sender, EventArgs e)
         {
-            FileStream stream = new FileStream(@"C:\Program Files\Blender Foundation\Blender\.blender\scripts\alcconfig.py", FileMode.Truncate, FileAccess.Write, FileShare.Read);
+            FileStream stream = new FileStream(@"C:\Program Files\Blender Foundation\Blender\.blender\scripts\alcconfig.py", FileMode.Create, FileAccess.Write, FileShare.Read);
             StreamWriter writer = new StreamWriter(stream);
             writer.Write("#    Copyright (C) 2005-2006  Alcugs pyprp Project Team\n#    See the file AUTHORS for more info about the team\n#\n#    This program is free software; you can redistribute it and/or modify\n#    it under the terms of the GNU General Public License as published by\n#    the Free Software Foundation; either version 2 of the License, or\n#    (at your option) any later version.\n#\n#    This program is distributed in the hope that it will be useful,\n#    but WITHOUT ANY WARRANTY; without even the implied warranty of\n#    MERCHANTABILITY or FITNESS FOR A PARTICULAR PURPOSE.  See the\n#    GNU General Public License for more details.\n#\n#    You should have received a copy of the GNU General Public License\n#    along with this program; if not, write to the Free Software\n#    Foundation, Inc., 59 Temple Place, Suite 330, Boston, MA  02111-1307  USA\n#\n#    Please see the file COPYING for the full license.\n#    Please see the file DISCLAIMER for more details, before doing nothing.\n\n\n\n#Set your settings here.\n\n");
             writer.Write("# Set path to additional modules (If you mix modules from different versions, the result will be a nice crash!)\npath = [");

@@ -1010,7 +1010,7 @@ namespace Solririo
                     Name = "SwimStraightCurrentRegion";
                     break;
                 default:
-                    Name = "";
+                    Name = Enum.IsDefined(typeof(ObjectType), Type) ? ((ObjectType)Type).ToString() : "";
                     break;
             }
             Name += "[0x" + Type.ToString("X4") + "]";

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Solririo.PRPExplorer;
 using Xunit;
 using static Solririo.UruPrpUtils;
@@ -37,7 +38,7 @@ namespace Solririo.Tests
 		public void TreeFilledFromFolderAndExpanded()
 		{
 			string root = SampleFolder();
-			Write(Path.Combine(root, "dat", "Teledahn_District_Textures.prp"), "Teledahn", "Textures", new[] { Obj(ObjectType.MipMap, "Moss", MipMap(1, 1, 4, 4, 1, new byte[8])) }, 5, PageId + 1);
+			Write(Path.Combine(root, "dat", "Teledahn_District_Textures.prp"), "Teledahn", "Textures", new[] { Obj(ObjectType.MipMap, "Moss", new byte[2]) }, 5, PageId + 1);
 			MainForm form = Loaded(root);
 			TreeView tree = (TreeView)Ui.Field(form, "trvPrp");
 			TreeNode age = tree.Nodes.Cast<TreeNode>().Single();
@@ -53,7 +54,66 @@ namespace Solririo.Tests
 			Assert.StartsWith("PageID: 0x00012345", ((StatusBar)Ui.Field(form, "sbStatus")).Text);
 			tree.SelectedNode = mipmaps.Nodes[0];
 			Assert.Equal("Object Size: 61 bytes", ((StatusBar)Ui.Field(form, "sbStatus")).Text);
+			MenuItem view = (MenuItem)Ui.Field(form, "mnuViewObject");
+			foreach (string type in new[] { "MipMap[0x0004]", "Layer[0x0006]" })
+			{
+				tree.SelectedNode = shroom.Nodes.Cast<TreeNode>().Single(n => n.Text == type).Nodes[0];
+				// Mono shows a context menu in a loop of its own that runs no timer: a posted call hides it.
+				new System.Threading.Timer(delegate { form.BeginInvoke((MethodInvoker)delegate {
+					typeof(ContextMenu).GetMethod("Hide", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Ui.Field(form, "mnuObjectNode"), null);
+				}); }, null, 300, System.Threading.Timeout.Infinite);
+				Call(form, "trvPrp_MouseUp", null, new MouseEventArgs(MouseButtons.Right, 1, tree.SelectedNode.Bounds.X + 2, tree.SelectedNode.Bounds.Y + 2, 0));
+				Assert.Equal(type.StartsWith("MipMap"), view.Visible);
+			}
+			age.Nodes[1].Expand();
+			age.Nodes[1].Nodes[0].Expand();
+			tree.SelectedNode = age.Nodes[1].Nodes[0].Nodes[0];
+			Assert.Equal(1, Ui.AnsweringMessages(() => Call(form, "mnuViewObject_Click", null, EventArgs.Empty)));
+			Assert.NotEqual(Cursors.WaitCursor, form.Cursor);
 			form.Dispose();
+		}
+
+		[Fact]
+		public void CancelledOrFailedStepsLeaveNoFalseState()
+		{
+			RegistryKey key = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\UruExplorer");
+			object stored = key.GetValue("URU Folder");
+			string root = Path.GetDirectoryName(Temp("x"));
+			key.SetValue("URU Folder", Path.Combine(root, "gone"));
+			key.DeleteValue("Tree Width", false);
+			try
+			{
+				MainForm form = new MainForm();
+				Assert.Equal(0, Ui.AnsweringMessages(form.Show));
+				Application.DoEvents();
+				Assert.True(form.IsDisposed);
+				Assert.NotNull(key.GetValue("Tree Width"));
+				Assert.Equal(0, key.GetValue("py Decrypted"));
+			}
+			finally
+			{
+				if (stored != null)
+					key.SetValue("URU Folder", stored);
+				else
+					key.DeleteValue("URU Folder", false);
+			}
+			MainForm loaded = null;
+			Assert.Equal(1, Ui.AnsweringMessages(() => loaded = Loaded(root)));
+			Assert.Empty(((TreeView)Ui.Field(loaded, "trvPrp")).Nodes);
+			Assert.Equal(0, Ui.AnsweringMessages(() => Call(loaded, "mnuDecompyle_Click", null, EventArgs.Empty)));
+			Assert.False((bool)Ui.Field(loaded, "PythonDecrypted"));
+			loaded.Dispose();
+		}
+
+		[Fact]
+		public void ReplacePageIdRefusesTooLargeNumbers()
+		{
+			frmPageIDReplace dialog = new frmPageIDReplace();
+			dialog.Show();
+			((TextBox)Ui.Field(dialog, "txtOrigID")).Text = "99999999999999999999";
+			Assert.Equal(1, Ui.ClickAnsweringMessages((Button)dialog.AcceptButton));
+			Assert.True(dialog.Canceled);
+			dialog.Close();
 		}
 
 		[Fact]
@@ -80,7 +140,6 @@ namespace Solririo.Tests
 			string scripts = Path.Combine(dir, "C:", "Program Files", "Blender Foundation", "Blender", ".blender", "scripts");
 			Directory.CreateDirectory(scripts);
 			string config = Path.Combine(scripts, "alcconfig.py");
-			File.WriteAllText(config, "");
 			string cwd = Environment.CurrentDirectory;
 			Environment.CurrentDirectory = dir;
 			try
@@ -123,6 +182,7 @@ namespace Solririo.Tests
 			TreeNode age = tree.Nodes.Cast<TreeNode>().Single();
 			Assert.Equal("Gahreesen", age.Text);
 			Assert.Equal("Shroom", age.Nodes[0].Text);
+			Assert.Equal(new[] { 1, 6 }, new[] { age.ImageIndex, age.Nodes[0].ImageIndex });
 			Assert.Equal("Gahreesen", new PrpPage(Path.Combine(root, "dat", "Teledahn_District_Shroom.prp")).Age);
 			form.Dispose();
 		}

@@ -102,6 +102,7 @@ namespace Solririo.Tests
 			Win32SoundProp w = new Win32SoundProp(Open<plWin32Sound>(path, ObjectType.Win32StaticSound, "WindSound"), null);
 			w.ReWrite = page.ReWrite;
 			Assert.Equal("100", ((TextBox)Ui.Field(w, "MaxFalloff")).Text);
+			Assert.False(((Control)Ui.Field(w, "SrcRoom")).Enabled);
 			((TextBox)Ui.Field(w, "MaxFalloff")).Text = "250";
 			Ui.Apply(w);
 			page.Close();

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Solririo.PRPExplorer;
 using Solririo.PRPExplorer.Controls;
+using Solririo.PRPExplorer.Forms.HexEditor;
 using Solririo.PRPExplorer.PRPClasses;
 using Xunit;
 using static Solririo.UruPrpUtils;
@@ -61,6 +62,26 @@ namespace Solririo.Tests
 			hsGMaterial m = Reopen<hsGMaterial>(path, ObjectType.Material, "DoorMat");
 			Assert.Equal(hsGMaterial.hsGCompFlags.kCompTwoSided, m.CompFlags);
 			Assert.Empty(m.Layers);
+			new MaterialProp().Dispose();
+		}
+
+		[Fact]
+		public void RemoveButtonsOnlyWithRowsAndRemovedRowsReleased()
+		{
+			PrpPage page = new PrpPage(SamplePage());
+			plSceneObject so = (plSceneObject)page.GetObject(1, "Door");
+			so.Lights = so.Affectors = new UruObjectRef[1];
+			UruSceneObjProp w = new UruSceneObjProp(so, null);
+			Assert.False(((Button)Ui.Field(w, "cmdRemoveLight")).Enabled);
+			Assert.False(((Button)Ui.Field(w, "cmdRemoveAffect")).Enabled);
+			RefList list = new RefList(new UruObjectRef[1], null);
+			Assert.False(((Button)Ui.Field(list, "cmdRemoveRef")).Enabled);
+			Ui.Click(list, "cmdAddRef_Click");
+			Control row = ((Panel)Ui.Field(list, "pnlRefs")).Controls[0];
+			Ui.Click(list, "cmdRemoveRef_Click");
+			Assert.True(row.IsDisposed);
+			Assert.False(((Button)Ui.Field(list, "cmdRemoveRef")).Enabled);
+			page.Close();
 		}
 
 		[Fact]
@@ -181,6 +202,12 @@ namespace Solririo.Tests
 			foreach (char c in "AB")
 				typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(w.Box, new object[] { new KeyPressEventArgs(c) });
 			Assert.Equal(2, w.Box.SelectionStart);
+			GoToForm go = new GoToForm { offset = 2 };
+			go.Show();
+			Ui.Find<TextBox>(go, "txtOffset").Text = "0x1A";
+			Assert.Equal(1, Ui.ClickAnsweringMessages(Ui.Find<Button>(go, "btnGo")));
+			Assert.Equal(2, go.offset);
+			go.Close();
 			Ui.Apply(w);
 			page.Close();
 			page = new PrpPage(path);

@@ -34,6 +34,7 @@ namespace Solririo.Tests
 			Assert.Equal(new ushort[] { 0, 1 }, page.TypeList.Cast<ushort>());
 			Assert.Equal(new[] { "Door", "Lamp" }, page.GetObjectNames(1).OrderBy(n => n));
 			Assert.Equal(2u + 11 + 4 + 2, page.GetObjectSize(1, "Lamp"));
+			Assert.Equal("Font[0x011C]", GetObjectTypeName((ushort)ObjectType.Font));
 			page.Close();
 		}
 

@@ -120,6 +120,28 @@ namespace Solririo.Tests
 		}
 
 		[Fact]
+		public void StringParametersKeepTheirBytesAndType()
+		{
+			byte[] data = Data(w => { w.Write(2); w.Write(4); w.Write(4); w.Write(new byte[] { (byte)'c', (byte)'a', (byte)'f', 0xE9 }); });
+			plPythonParameter read = new plPythonParameter();
+			read.Read(new BinaryReader(new MemoryStream(data)));
+			Assert.Equal(data, Data(read.Write));
+			Form form = new Form();
+			PyParamControl loaded = new PyParamControl(read);
+			PyParamControl added = new PyParamControl(plPythonParameter.EasyValueType.kString);
+			form.Controls.AddRange(new Control[] { loaded, added });
+			form.Show();
+			foreach (PyParamControl c in new[] { loaded, added })
+			{
+				((TextBox)Ui.Field(c, "ArgID")).Text = "2";
+				((TextBox)Ui.Field(c, "StrIntInput")).Text = "42";
+				Assert.Equal(plPythonParameter.valueType.kString, c.Param.Type);
+				Assert.Equal("42", c.Param.Param.StrData);
+			}
+			form.Close();
+		}
+
+		[Fact]
 		public void OpenShowsScriptDecompylingItFirstWhenNeeded()
 		{
 			string root = Path.GetDirectoryName(Temp("x"));
@@ -148,7 +170,7 @@ namespace Solririo.Tests
 		[Fact]
 		public void SoundBufferWindowHandsPlayerTheOggFile()
 		{
-			RegistryKey key = Registry.CurrentUser;
+			RegistryKey key = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\UruExplorer");
 			object stored = key.GetValue("URU Folder");
 			key.SetValue("URU Folder", "/uru");
 			try

@@ -33,19 +33,32 @@ namespace Solririo.Tests
 		/// <summary>Clicks a button, closes the message boxes the click shows, and counts them.</summary>
 		public static int ClickAnsweringMessages(Button button)
 		{
+			return AnsweringMessages(button.PerformClick);
+		}
+
+		/// <summary>Runs a step, cancels the dialogs and closes the message boxes it shows; counts the messages.</summary>
+		public static int AnsweringMessages(System.Action step)
+		{
 			int shown = 0;
 			Timer answer = new Timer { Interval = 50 };
 			answer.Tick += delegate
 			{
-				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
 				{
 					box.Close();
-					shown++;
+					if (box.GetType().Name == "MessageBoxForm")
+						shown++;
 				}
 			};
 			answer.Start();
-			button.PerformClick();
-			answer.Stop();
+			try
+			{
+				step();
+			}
+			finally
+			{
+				answer.Stop();
+			}
 			return shown;
 		}
 

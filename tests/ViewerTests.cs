@@ -75,7 +75,7 @@ namespace Solririo.Tests
 			Form parent = Parent();
 			((plMipMap)page.GetObject(4, "Dxt5")).Display(parent);
 			((plCubicEnvironMap)page.GetObject(5, "Sky")).Display(parent);
-			Assert.Equal(new[] { "Dxt5 - DXT5", "Sky" }, parent.MdiChildren.Select(f => f.Text));
+			Assert.Equal(new[] { "Dxt5 - DXT5", "Sky - DXT1" }, parent.MdiChildren.Select(f => f.Text));
 			EnvironDisplay env = (EnvironDisplay)parent.MdiChildren[1];
 			Assert.All(env.textures, t => Assert.Equal(128 + 8, t.Data.Length));
 			parent.Close();
@@ -150,6 +150,8 @@ namespace Solririo.Tests
 				Assert.True((bool)Ui.Field(viewer, state), state);
 			Assert.False((bool)Ui.Field(viewer, "bCull"));
 			viewer.Render3DEnvironment();
+			CustomVertex.PositionOnly[] grid = (CustomVertex.PositionOnly[])((VertexBuffer)Ui.Field(viewer, "Gvb")).Data;
+			Assert.Equal(new[] { 400f, 400f, 400f, 400f }, new[] { grid[100].Y, grid[101].X, grid[203].X, grid[203].Y });
 			page.Close();
 		}
 

@@ -473,12 +473,12 @@ namespace Solririo.PRPExplorer
 					gvert[g*2+1].Y = MinGsize + g*16;
 					gvert[g*2+1].Z = 0;
 
-					gvert[(g+GRID_SIZE)*2].X = MinGsize + g*16;
-					gvert[(g+GRID_SIZE)*2].Y = MinGsize;
-					gvert[(g+GRID_SIZE)*2].Z = 0;
-					gvert[(g+GRID_SIZE)*2+1].X = MinGsize + g*16;
-					gvert[(g+GRID_SIZE)*2+1].Y = MaxGsize;
-					gvert[(g+GRID_SIZE)*2+1].Z = 0;
+					gvert[(g+GRID_SIZE+1)*2].X = MinGsize + g*16;
+					gvert[(g+GRID_SIZE+1)*2].Y = MinGsize;
+					gvert[(g+GRID_SIZE+1)*2].Z = 0;
+					gvert[(g+GRID_SIZE+1)*2+1].X = MinGsize + g*16;
+					gvert[(g+GRID_SIZE+1)*2+1].Y = MaxGsize;
+					gvert[(g+GRID_SIZE+1)*2+1].Z = 0;
 				}
 				Gvb.Unlock();
 			}
@@ -798,9 +798,9 @@ namespace Solririo.PRPExplorer
         {
 			try
 			{
-				BBib.Dispose();
-				BBvb.Dispose();
-				Gvb.Dispose();
+				BBib?.Dispose();
+				BBvb?.Dispose();
+				Gvb?.Dispose();
 				DebugSprite.Dispose();
 				DebugText.Dispose();
 				foreach (Microsoft.DirectX.Direct3D.Texture t in tex.Values)

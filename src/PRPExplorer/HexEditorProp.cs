@@ -48,6 +48,7 @@ namespace Solririo.PRPExplorer
 			frm.offset = hexBox.SelectionStart;
 			frm.ShowDialog(this);
 			hexBox.SelectionStart = frm.offset;
+			frm.Dispose();
 			hexBox.Focus();
 		}
 

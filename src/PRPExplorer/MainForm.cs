@@ -678,15 +678,15 @@ namespace Solririo.PRPExplorer
 		{
 			// Let the app remember where the data folder is.
 			RegistryKey FolderKey = Registry.CurrentUser;
-			RegistryKey PRPKey = FolderKey.OpenSubKey(PRP_FOLDER_KEY);
-			m_WorkingDir = (string)FolderKey.GetValue(PRP_FOLDER_VALUE);
-			this.Top = (int)FolderKey.GetValue(PRP_TOP, this.Top);
-			this.Left = (int)FolderKey.GetValue(PRP_LEFT, this.Left);
-			this.Width = (int)FolderKey.GetValue(PRP_WIDTH, this.Width);
-			this.Height = (int)FolderKey.GetValue(PRP_HEIGHT, this.Height);
-			this.sptTree.SplitPosition = (int)FolderKey.GetValue(PRP_TREE_WIDTH, this.sptTree.SplitPosition);
-			ClearColor = Color.FromArgb(Convert.ToInt32((string)FolderKey.GetValue(PRP_ALPHA_COLOR, Color.Cyan.ToArgb().ToString("x8")), 16));
-			PythonDecrypted = Convert.ToBoolean(FolderKey.GetValue(PYTHON_DECRYPTED, false));
+			RegistryKey PRPKey = FolderKey.CreateSubKey(PRP_FOLDER_KEY);
+			m_WorkingDir = (string)PRPKey.GetValue(PRP_FOLDER_VALUE);
+			this.Top = (int)PRPKey.GetValue(PRP_TOP, this.Top);
+			this.Left = (int)PRPKey.GetValue(PRP_LEFT, this.Left);
+			this.Width = (int)PRPKey.GetValue(PRP_WIDTH, this.Width);
+			this.Height = (int)PRPKey.GetValue(PRP_HEIGHT, this.Height);
+			this.sptTree.SplitPosition = (int)PRPKey.GetValue(PRP_TREE_WIDTH, this.sptTree.SplitPosition);
+			ClearColor = Color.FromArgb(Convert.ToInt32((string)PRPKey.GetValue(PRP_ALPHA_COLOR, Color.Cyan.ToArgb().ToString("x8")), 16));
+			PythonDecrypted = Convert.ToBoolean(PRPKey.GetValue(PYTHON_DECRYPTED, false));
 
 			if( (m_WorkingDir != null) && (m_WorkingDir.Length > 0) && Directory.Exists(m_WorkingDir) )
 			{
@@ -698,7 +698,9 @@ namespace Solririo.PRPExplorer
 			}
 			else
 			{
-				Close();
+				// Closed once loading ends: Mono fails on a form closed while it loads.
+				BeginInvoke(new MethodInvoker(Close));
+				return;
 			}
 			Show();
 			Application.DoEvents();
@@ -714,14 +716,14 @@ namespace Solririo.PRPExplorer
 		private void MainForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			RegistryKey FolderKey = Registry.CurrentUser;
-			RegistryKey PRPKey = FolderKey.OpenSubKey(PRP_FOLDER_KEY);
-			FolderKey.SetValue(PRP_TOP, this.Top);
-			FolderKey.SetValue(PRP_LEFT, this.Left);
-			FolderKey.SetValue(PRP_WIDTH, this.Width);
-			FolderKey.SetValue(PRP_HEIGHT, this.Height);
-			FolderKey.SetValue(PRP_TREE_WIDTH, this.sptTree.SplitPosition);
-			FolderKey.SetValue(PRP_ALPHA_COLOR, ClearColor.ToArgb().ToString("x8"));
-			FolderKey.SetValue(PYTHON_DECRYPTED, Convert.ToInt32(PythonDecrypted));
+			RegistryKey PRPKey = FolderKey.CreateSubKey(PRP_FOLDER_KEY);
+			PRPKey.SetValue(PRP_TOP, this.Top);
+			PRPKey.SetValue(PRP_LEFT, this.Left);
+			PRPKey.SetValue(PRP_WIDTH, this.Width);
+			PRPKey.SetValue(PRP_HEIGHT, this.Height);
+			PRPKey.SetValue(PRP_TREE_WIDTH, this.sptTree.SplitPosition);
+			PRPKey.SetValue(PRP_ALPHA_COLOR, ClearColor.ToArgb().ToString("x8"));
+			PRPKey.SetValue(PYTHON_DECRYPTED, Convert.ToInt32(PythonDecrypted));
 		}
 
 		// Status Updates
@@ -930,6 +932,7 @@ namespace Solririo.PRPExplorer
 							Type = Convert.ToUInt16(nodeClick.Parent.Text.Substring(nodeClick.Parent.Text.Length - 5, 4), 16);
 						}
 
+						mnuViewObject.Visible = false;
 						switch (Type)
 						{
 							case (ushort)ObjectType.SceneObject:
@@ -1286,7 +1289,7 @@ namespace Solririo.PRPExplorer
 					{
 						Page = new TreeNode(page.Page);
 						Page.Tag = new NodeData(TreeNodeTypes.PageNode);
-						T.ImageIndex = T.SelectedImageIndex = Node.ImageIndex;
+						Page.ImageIndex = Page.SelectedImageIndex = Node.ImageIndex;
 						T.Nodes.Add(Page);
 						break;
 					}
@@ -1364,6 +1367,7 @@ namespace Solririo.PRPExplorer
 		{
 			try
 			{
+				WaitCursor();
 				TreeNode Selected = trvPrp.SelectedNode;
 				TreeNode Parent = Selected.Parent;
 				ushort Type;
@@ -1381,7 +1385,6 @@ namespace Solririo.PRPExplorer
 					Selected = Selected.Parent;
 				}
 				PrpPage page = (PrpPage)((Hashtable)prpAges[Selected.Parent.Text])[Selected.Text];
-				WaitCursor();
 				if( Type == (ushort)ObjectType.MipMap )
 				{
 					plMipMap MipMap = (plMipMap)page.GetObject(Type, Name);
@@ -1406,11 +1409,14 @@ namespace Solririo.PRPExplorer
 						}
 					}
 				}
-				WaitCursor(false);
 			}
 			catch( Exception ex )
 			{
 				MessageBox.Show(ex.ToString() + "\nFailed to display this texture.");
+			}
+			finally
+			{
+				WaitCursor(false);
 			}
 		}
 
@@ -1508,7 +1514,7 @@ namespace Solririo.PRPExplorer
 			short NewType = frmPRID.NewType;
 			foreach( string filename in OpenUofDialog.FileNames )
 			{
-				FileStream uof = new FileStream(filename, FileMode.Open, FileAccess.ReadWrite);
+				using FileStream uof = new FileStream(filename, FileMode.Open, FileAccess.ReadWrite);
 				BinaryReader uofReader = new BinaryReader(uof);
 				BinaryWriter uofWriter = new BinaryWriter(uof);
 
@@ -1689,6 +1695,10 @@ namespace Solririo.PRPExplorer
 					new Python(Pak, FolderSelect.SelectedPath + @"\src");
 				}
 			}
+			else
+			{
+				return;
+			}
 			PythonDecrypted = true;
 			MessageBox.Show("You have successfully unpacked your Python .pak files. However, the extracted files are still encrypted. You will need to 'decompyle' them if you wish to edit the Python files.",
 				"Unpacking successful",	MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -1856,8 +1866,8 @@ namespace Solririo.PRPExplorer
 			{
 				m_WorkingDir = FolderSelect.SelectedPath;
 				RegistryKey FolderKey = Registry.CurrentUser;
-				RegistryKey PRPKey = FolderKey.OpenSubKey(PRP_FOLDER_KEY, true);
-				FolderKey.SetValue(PRP_FOLDER_VALUE, m_WorkingDir);
+				RegistryKey PRPKey = FolderKey.CreateSubKey(PRP_FOLDER_KEY);
+				PRPKey.SetValue(PRP_FOLDER_VALUE, m_WorkingDir);
 			}
 			return Result;
 		}
@@ -1880,6 +1890,11 @@ namespace Solririo.PRPExplorer
 			trvPrp.Nodes.Clear();
 			sbStatus.Text = "";
 
+			if( !Directory.Exists(m_WorkingDir + @"\dat\") )
+			{
+				MessageBox.Show(this, m_WorkingDir + " holds no dat folder.", "Invalid URU Folder", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				return;
+			}
 			Directory.SetCurrentDirectory(m_WorkingDir + @"\dat\");
 			string[] AgeFiles = Directory.GetFiles(Directory.GetCurrentDirectory(), "*.age");
 			string[] Files = Directory.GetFiles(Directory.GetCurrentDirectory(), "*.prp");

@@ -43,6 +43,7 @@ namespace Solririo.PRPExplorer
             //
             // Required for Windows Form Designer support
             //
+            BeginInit();
             InitializeComponent();
         }
 

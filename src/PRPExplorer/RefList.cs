@@ -61,7 +61,7 @@ namespace Solririo.PRPExplorer
 			set {
 				if (value.Length > 0) 
 				{
-					cmdRemoveRef.Enabled = true;
+					cmdRemoveRef.Enabled = Array.Exists(value, r => r.Exists);
 					foreach (UruObjectRef uo in value)
 					{
 						if (uo.Exists) 
@@ -190,7 +190,7 @@ namespace Solririo.PRPExplorer
 
 		private void cmdRemoveRef_Click(object sender, System.EventArgs e)
 		{
-			pnlRefs.Controls.RemoveAt(pnlRefs.Controls.Count - 1);
+			pnlRefs.Controls[pnlRefs.Controls.Count - 1].Dispose();
 			if (pnlRefs.Controls.Count == 0) { cmdRemoveRef.Enabled = false; }
 			if (mObjectChanged != null) { mObjectChanged(new UruObjectDesc()); }
 		}

@@ -35,7 +35,7 @@ namespace Solririo.PRPExplorer
             sbuff = layer;
             txtOggFile.Text = sbuff.OggFile.ToString();
             Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.CurrentUser;
-            rk.OpenSubKey("SOFTWARE\\UruExplorer");
+            rk = rk.OpenSubKey("SOFTWARE\\UruExplorer");
             string sKeyName = (string)rk.GetValue("URU Folder");
             this.OggPlayer.URL = sKeyName + "\\sfx\\" + sbuff.OggFile.ToString(); 
             OggPlayer.settings.rate = sbuff.Rate;

@@ -110,6 +110,14 @@ namespace Solririo.PRPExplorer
 			device.EndScene();
 		}
 
+		protected override void DeleteDeviceObjects(object sender, EventArgs e)
+		{
+			if (texSrc != null)
+				texSrc.Dispose();
+			if (vb != null)
+				vb.Dispose();
+		}
+
 		protected override void InitializeDeviceObjects()
 		{
 			device.VertexFormat = VertexFormats.Diffuse | VertexFormats.Texture1 | VertexFormats.PositionRhw; 

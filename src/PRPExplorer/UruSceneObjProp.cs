@@ -83,7 +83,7 @@ namespace Solririo.PRPExplorer
                 LightRefs = new UruRef[sceneobject.Lights.Length];
             }
             int i = 0;
-            if (sceneobject.Lights.Length > 0)
+            if (Array.Exists(sceneobject.Lights, l => l.Exists))
             {
                 cmdRemoveLight.Enabled = true;
             }
@@ -109,7 +109,7 @@ namespace Solririo.PRPExplorer
                 AffectorRefs = new UruRef[sceneobject.Affectors.Length];
             }
             i = 0;
-            if (sceneobject.Affectors.Length > 0)
+            if (Array.Exists(sceneobject.Affectors, a => a.Exists))
             {
                 cmdRemoveAffect.Enabled = true;
             }

@@ -139,6 +139,7 @@ namespace Solririo.PRPExplorer
             this.InitCheckboxes();
 
             SrcEnabled.Checked = Win32Sound.EAXSettings.Enabled;
+            SrcEnabled_CheckedChanged(SrcEnabled, EventArgs.Empty);
             {
                 SrcRoomAuto.Checked = Win32Sound.EAXSettings.RoomAuto;
                 SrcRoomAutoHF.Checked = Win32Sound.EAXSettings.RoomHFAuto;

@@ -71,7 +71,7 @@ namespace Solririo.PRPExplorer
 				OrigType = (short)Parse(txtOrigType);
 				NewType = (short)Parse(txtNewType);
 			}
-			catch (FormatException)
+			catch (Exception ex) when (ex is FormatException || ex is OverflowException)
 			{
 				MessageBox.Show(this, "Please enter numbers (decimal, or hexadecimal with 0x).", "Replace Page ID");
 				return;

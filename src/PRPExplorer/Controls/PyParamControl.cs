@@ -72,6 +72,8 @@ namespace Solririo.PRPExplorer.Controls
                 case plPythonParameter.EasyValueType.kInt:
                 case plPythonParameter.EasyValueType.kString:
                     this.StrIntInput.Visible = true;
+                    if (value == plPythonParameter.EasyValueType.kString)
+                        this.gotType = plPythonParameter.valueType.kString;
                     break;
 
                 case plPythonParameter.EasyValueType.kKeyRef:
@@ -102,7 +104,11 @@ namespace Solririo.PRPExplorer.Controls
                 return null;
             }
 
-            if (this.StrIntInput.Visible)
+            if (this.StrIntInput.Visible && (this.gotType == plPythonParameter.valueType.kString || this.gotType == plPythonParameter.valueType.kAnimationName))
+            {
+                retval.Param = new plPythonParameter.ParamEncapsulator(this.StrIntInput.Text);
+            }
+            else if (this.StrIntInput.Visible)
             {
                 // It can be either a string or a number...
                 try

@@ -46,11 +46,13 @@ namespace Solririo.PRPExplorer.HexBox
 			{
 				LinearGradientBrush brush = new LinearGradientBrush(rect, _backColor1, _backColor2, LinearGradientMode.Horizontal);
 				g.FillRectangle(brush, rect);
+				brush.Dispose();
 			}
 			else
 			{
 				SolidBrush brush = new SolidBrush(_control.BackColor);
 				g.FillRectangle(brush, rect);
+				brush.Dispose();
 			}
 		}
 

@@ -21,7 +21,7 @@ namespace Solririo.PRPExplorer.PRPClasses
 
 		#region HSMHead
 
-		protected struct HsmHead
+		protected internal struct HsmHead
 		{
 			public ImageInformation	ImageInfo;
 			public int				ImageSize;			// Size of image data, not including JPG head
@@ -271,7 +271,7 @@ namespace Solririo.PRPExplorer.PRPClasses
 			#endregion
 		}
 
-		protected HsmHead header;
+		protected internal HsmHead header;
 		#endregion
 
 		// Nothing in this class

@@ -35,6 +35,7 @@ namespace Solririo.PRPExplorer.PRPClasses
 				faces[i] = new plMipMap();
 				faces[i].Parse(r);
 			}
+			header.ImageInfo = faces[0].header.ImageInfo;
 			return null;
 		}
 

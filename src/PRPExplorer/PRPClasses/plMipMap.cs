@@ -157,7 +157,7 @@ namespace Solririo.PRPExplorer.PRPClasses
 					// start the save process
 					if (System.IO.File.Exists(dlg.FileName))
 						System.IO.File.Delete(dlg.FileName);
-					FileStream fs = new FileStream(dlg.FileName, FileMode.Create, FileAccess.Write);
+					using FileStream fs = new FileStream(dlg.FileName, FileMode.Create, FileAccess.Write);
 					textureStream.WriteTo(fs);
 					fs.Flush();
 					fs.Close();
@@ -200,7 +200,7 @@ namespace Solririo.PRPExplorer.PRPClasses
 						return false;
 					}
 
-					FileStream fs = new FileStream(dlg.FileName, FileMode.Open, FileAccess.Read);
+					using FileStream fs = new FileStream(dlg.FileName, FileMode.Open, FileAccess.Read);
 					BinaryReader reader = new BinaryReader(fs);
 
 					if (header.ImageInfo.ImageFileFormat != ImageFileFormat.Jpg)

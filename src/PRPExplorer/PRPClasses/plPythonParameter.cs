@@ -71,7 +71,7 @@ namespace Solririo.PRPExplorer.PRPClasses
                 case valueType.kString:
                 case valueType.kAnimationName:
                     l = r.ReadBytes(r.ReadInt32());
-                    Param = new ParamEncapsulator(Encoding.ASCII.GetString(l));
+                    Param = new ParamEncapsulator(Encoding.GetEncoding(28591).GetString(l));
                     break;
                 case valueType.kSceneObject:
                 case valueType.kSceneObjectList:
@@ -117,7 +117,7 @@ namespace Solririo.PRPExplorer.PRPClasses
                     break;
                 case EasyValueType.kString:
 
-                    byte[] bytes = System.Text.Encoding.Default.GetBytes(Param.StrData);
+                    byte[] bytes = System.Text.Encoding.GetEncoding(28591).GetBytes(Param.StrData);
                     w.Write(bytes.Length);
                     w.Write(bytes);
                     break;

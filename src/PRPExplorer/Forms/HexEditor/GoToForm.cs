@@ -30,7 +30,13 @@ namespace Solririo.PRPExplorer.Forms.HexEditor
 		{
 			if (this.txtOffset.Text!="")
 			{
-				offset = long.Parse(this.txtOffset.Text);
+				long value;
+				if (!long.TryParse(this.txtOffset.Text, out value))
+				{
+					MessageBox.Show(this, "Please enter the offset as a decimal number.", this.Text);
+					return;
+				}
+				offset = value;
 				Close();
 			}
 			else
