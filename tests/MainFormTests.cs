@@ -59,10 +59,10 @@ namespace Solririo.Tests
 			{
 				tree.SelectedNode = shroom.Nodes.Cast<TreeNode>().Single(n => n.Text == type).Nodes[0];
 				// Mono shows a context menu in a loop of its own that runs no timer: a posted call hides it.
-				new System.Threading.Timer(delegate { form.BeginInvoke((MethodInvoker)delegate {
+				using (new System.Threading.Timer(delegate { form.BeginInvoke((MethodInvoker)delegate {
 					typeof(ContextMenu).GetMethod("Hide", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Ui.Field(form, "mnuObjectNode"), null);
-				}); }, null, 300, System.Threading.Timeout.Infinite);
-				Call(form, "trvPrp_MouseUp", null, new MouseEventArgs(MouseButtons.Right, 1, tree.SelectedNode.Bounds.X + 2, tree.SelectedNode.Bounds.Y + 2, 0));
+				}); }, null, 300, System.Threading.Timeout.Infinite))
+					Call(form, "trvPrp_MouseUp", null, new MouseEventArgs(MouseButtons.Right, 1, tree.SelectedNode.Bounds.X + 2, tree.SelectedNode.Bounds.Y + 2, 0));
 				Assert.Equal(type.StartsWith("MipMap"), view.Visible);
 			}
 			age.Nodes[1].Expand();
